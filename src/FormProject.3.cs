@@ -144,6 +144,11 @@ namespace MyBuildingStat
             new OleDbCommandBuilder(this.adapCell);
             new OleDbCommandBuilder(this.adapInfo);
 
+            //新增的行写入后读回数据库给出的ID，此后修改、删除这些行时才能找到它们
+            adapSection.RowUpdated += new OleDbRowUpdatedEventHandler(readBackNewRowID);
+            adapLayer.RowUpdated += new OleDbRowUpdatedEventHandler(readBackNewRowID);
+            adapCell.RowUpdated += new OleDbRowUpdatedEventHandler(readBackNewRowID);
+
             //生成dataset
             dsProject = new DataSet();
             //使用适配器从数据库中读取数据填充dataset
@@ -450,6 +455,14 @@ namespace MyBuildingStat
                 this.adapInfo.Update(dsProject, "封面资料表");
             } catch (Exception ex) {
                 MessageBox.Show("异常："+ex.ToString());
+            }
+        }
+
+        private void readBackNewRowID(object sender, OleDbRowUpdatedEventArgs e) {
+            if (e.StatementType == StatementType.Insert) {
+                DataSet dsID = new DataSet();
+                new OleDbDataAdapter("SELECT MAX(ID) FROM " + e.Row.Table.TableName, connProject).Fill(dsID, "ID");
+                e.Row["ID"] = dsID.Tables["ID"].Rows[0][0];
             }
         }
 

@@ -1,0 +1,200 @@
+// 替身（stand-in）：GoldPrinter 报表打印组件的最小替代实现。
+// 原组件不能从任何软件源取得；这里只有程序调用到的成员，用 System.Drawing.Printing 真实地
+// 绘制：标题、带列名的表格（跨页时每页重印列名）、页脚，以及页面设置、打印预览和打印。
+using System;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+
+namespace GoldPrinter
+{
+    /// <summary>
+    /// 表格的合并方式；Colspan：各格文字全相同的一行合并成横跨整行的一格
+    /// </summary>
+    public enum GridMergeFlag
+    {
+        NONE,
+        NoMerge,
+        Colspan
+    }
+
+    /// <summary>
+    /// 报表标题
+    /// </summary>
+    public class Title
+    {
+        public string Text = "";
+    }
+
+    /// <summary>
+    /// 报表表体
+    /// </summary>
+    public class Body
+    {
+        /// <summary>
+        /// DataTable，列名即表头
+        /// </summary>
+        public object DataSource;
+        /// <summary>
+        /// 每列一个字母：C 居中，L 靠左，R 靠右
+        /// </summary>
+        public string ColsAlignString = "";
+        /// <summary>
+        /// 为true时各列平分页宽，否则按 ColsWidth（超出页宽时按比例缩小）
+        /// </summary>
+        public bool IsAverageColsWidth = true;
+        public int[] ColsWidth;
+        public GridMergeFlag Merge = GridMergeFlag.NONE;
+    }
+
+    /// <summary>
+    /// 打印组件：页面设置、打印预览、打印到默认打印机
+    /// </summary>
+    public class MisGoldPrinter
+    {
+        public Title Title = new Title();
+        public Body Body = new Body();
+        /// <summary>
+        /// 印在每页底部的文字
+        /// </summary>
+        public string Footer = "";
+
+        private PrintDocument printDocument = new PrintDocument();
+        private int nextRow;
+        private int pageNo;
+
+        public MisGoldPrinter()
+        {
+            if (PrinterSettings.InstalledPrinters.Count == 0)
+            {
+                throw new InvalidOperationException("未安装打印机。");
+            }
+            printDocument.BeginPrint += delegate(object sender, PrintEventArgs e)
+            {
+                nextRow = 0;
+                pageNo = 0;
+            };
+            printDocument.PrintPage += new PrintPageEventHandler(PrintPage);
+        }
+
+        /// <summary>
+        /// 页面设置，所选的纸张、方向和边距用于以后的预览和打印
+        /// </summary>
+        public void PageSetup()
+        {
+            using (PageSetupDialog dialog = new PageSetupDialog())
+            {
+                dialog.Document = printDocument;
+                dialog.ShowDialog();
+            }
+        }
+
+        public void Preview()
+        {
+            using (PrintPreviewDialog dialog = new PrintPreviewDialog())
+            {
+                dialog.Document = printDocument;
+                dialog.WindowState = FormWindowState.Maximized;
+                dialog.ShowDialog();
+            }
+        }
+
+        public void Print()
+        {
+            printDocument.Print();
+        }
+
+        private void PrintPage(object sender, PrintPageEventArgs e)
+        {
+            DataTable table = (DataTable)Body.DataSource;
+            Graphics g = e.Graphics;
+            Rectangle bounds = e.MarginBounds;
+            pageNo++;
+
+            using (Font font = new Font(FontFamily.GenericSansSerif, 9F))
+            using (Font titleFont = new Font(FontFamily.GenericSansSerif, 14F, FontStyle.Bold))
+            {
+                float rowHeight = font.GetHeight(g) + 6;
+                float y = bounds.Top;
+                if (pageNo == 1)
+                {
+                    StringFormat center = new StringFormat();
+                    center.Alignment = StringAlignment.Center;
+                    float titleHeight = titleFont.GetHeight(g) + 10;
+                    g.DrawString(Title.Text, titleFont, Brushes.Black, new RectangleF(bounds.Left, y, bounds.Width, titleHeight), center);
+                    y += titleHeight;
+                }
+
+                float[] widths = GetColumnWidths(table.Columns.Count, bounds.Width);
+                string[] cells = new string[table.Columns.Count];
+                for (int c = 0; c < cells.Length; c++)
+                {
+                    cells[c] = table.Columns[c].ColumnName;
+                }
+                DrawRow(g, font, cells, widths, bounds.Left, y, rowHeight, false);
+                y += rowHeight;
+
+                float bottom = bounds.Bottom - rowHeight;
+                while (nextRow < table.Rows.Count && y + rowHeight <= bottom)
+                {
+                    for (int c = 0; c < cells.Length; c++)
+                    {
+                        cells[c] = table.Rows[nextRow][c].ToString();
+                    }
+                    DrawRow(g, font, cells, widths, bounds.Left, y, rowHeight, Body.Merge == GridMergeFlag.Colspan && Array.TrueForAll(cells, delegate(string s) { return s == cells[0]; }));
+                    y += rowHeight;
+                    nextRow++;
+                }
+
+                g.DrawString(Footer + "    第 " + pageNo + " 页", font, Brushes.Black, bounds.Left, bounds.Bottom - rowHeight + 4);
+                e.HasMorePages = nextRow < table.Rows.Count;
+            }
+        }
+
+        private float[] GetColumnWidths(int count, float pageWidth)
+        {
+            float[] widths = new float[count];
+            float total = 0;
+            for (int c = 0; c < count; c++)
+            {
+                widths[c] = (Body.IsAverageColsWidth || Body.ColsWidth == null || c >= Body.ColsWidth.Length) ? pageWidth / count : Body.ColsWidth[c];
+                total += widths[c];
+            }
+            float scale = total > pageWidth ? pageWidth / total : 1;
+            for (int c = 0; c < count; c++)
+            {
+                widths[c] *= scale;
+            }
+            return widths;
+        }
+
+        private void DrawRow(Graphics g, Font font, string[] cells, float[] widths, float x, float y, float height, bool merged)
+        {
+            StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
+            format.LineAlignment = StringAlignment.Center;
+            format.Trimming = StringTrimming.EllipsisCharacter;
+            if (merged)
+            {
+                float width = 0;
+                foreach (float w in widths)
+                {
+                    width += w;
+                }
+                RectangleF rect = new RectangleF(x, y, width, height);
+                g.DrawRectangle(Pens.Black, rect.X, rect.Y, rect.Width, rect.Height);
+                g.DrawString(cells[0], font, Brushes.Black, rect, format);
+                return;
+            }
+            for (int c = 0; c < cells.Length; c++)
+            {
+                RectangleF rect = new RectangleF(x, y, widths[c], height);
+                g.DrawRectangle(Pens.Black, rect.X, rect.Y, rect.Width, rect.Height);
+                char align = c < Body.ColsAlignString.Length ? Body.ColsAlignString[c] : 'L';
+                format.Alignment = align == 'C' ? StringAlignment.Center : (align == 'R' ? StringAlignment.Far : StringAlignment.Near);
+                g.DrawString(cells[c], font, Brushes.Black, rect, format);
+                x += widths[c];
+            }
+        }
+    }
+}
