@@ -341,7 +341,8 @@ namespace MyBuildingStat
                 return;
             }
             // Opens the help file with its associated program, after the existence check above.
-            Process.Start(Db.PathMyBuildingStat + Db.FileHelp);
+            // It is handed over as a file URI, which Mono passes on to xdg-open.
+            Process.Start(new Uri(Db.PathMyBuildingStat + Db.FileHelp).AbsoluteUri);
         }
 
 		private void 软件注册ToolStripMenuItem_Click(object sender, EventArgs e)

@@ -640,7 +640,8 @@ namespace MyBuildingStat
         private void dataGridViewBuiding_CurrentCellChanged(object sender, EventArgs e) {
             //获取当前建筑
             if ((this.dataGridViewBuilding.RowCount > 0) && (this.dataGridViewBuilding.CurrentRow != null)) {
-                curBuilding = this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["建筑名称"].Value.ToString();
+                // While rows are being removed, Mono moves the current cell to a row whose value is not there yet (null); it reads as "".
+                curBuilding = Convert.ToString(this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["建筑名称"].Value);
             } else {
                 curBuilding = "";
             }
@@ -651,7 +652,7 @@ namespace MyBuildingStat
 
             //获取第一个分区
             if ((this.dataGridViewSection.RowCount > 0) && (this.dataGridViewSection.CurrentRow != null)) {
-                curSection = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
+                curSection = Convert.ToString(this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value);
             } else {
                 curSection = "";
             }
@@ -661,7 +662,7 @@ namespace MyBuildingStat
 
             //获取第一个楼层
             if ((this.dataGridViewLayer.RowCount > 0) && (this.dataGridViewLayer.CurrentRow != null)) {
-                curLayer = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
+                curLayer = Convert.ToString(this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value);
             } else {
                 curLayer = "";
             }

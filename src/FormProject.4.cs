@@ -241,7 +241,8 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewSection.RowCount > 0 && this.dataGridViewSection.CurrentRow != null)
 			{
-				this.curSection = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
+				// While rows are being removed, Mono moves the current cell to a row whose value is not there yet (null); it reads as "".
+				this.curSection = Convert.ToString(this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value);
 			}
 			else
 			{
@@ -264,7 +265,7 @@ namespace MyBuildingStat
 			// then belongs to the newly filtered list, and is empty if that list is empty.
 			if (this.dataGridViewLayer.RowCount > 0 && this.dataGridViewLayer.CurrentRow != null)
 			{
-				this.curLayer = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
+				this.curLayer = Convert.ToString(this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value);
 			}
 			else
 			{
@@ -561,7 +562,7 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewLayer.RowCount > 0 && this.dataGridViewLayer.CurrentRow != null)
 			{
-				this.curLayer = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
+				this.curLayer = Convert.ToString(this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value);
 			}
 			else
 			{

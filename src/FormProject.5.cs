@@ -183,7 +183,8 @@ namespace MyBuildingStat
             // cleared.
             if (dataGridViewCell.RowCount > 0 && dataGridViewCell.CurrentRow != null)
             {
-                curCell = dataGridViewCell.Rows[dataGridViewCell.CurrentRow.Index].Cells["单元名称"].Value.ToString();
+                // While rows are being removed, Mono moves the current cell to a row whose value is not there yet (null); it reads as "".
+                curCell = Convert.ToString(dataGridViewCell.Rows[dataGridViewCell.CurrentRow.Index].Cells["单元名称"].Value);
             }
             else
             {
