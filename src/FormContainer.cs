@@ -341,8 +341,11 @@ namespace MyBuildingStat
                 return;
             }
             // Opens the help file with its associated program, after the existence check above.
-            // It is handed over as a file URI, which Mono passes on to xdg-open.
-            Process.Start(new Uri(Db.PathMyBuildingStat + Db.FileHelp).AbsoluteUri);
+            // Mono cannot hand a document to its program, so on Unix the file goes to xdg-open.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + Db.PathMyBuildingStat + Db.FileHelp + "\"");
+            else
+                Process.Start(Db.PathMyBuildingStat + Db.FileHelp);
         }
 
 		private void 软件注册ToolStripMenuItem_Click(object sender, EventArgs e)

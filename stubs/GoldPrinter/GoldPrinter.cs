@@ -61,6 +61,9 @@ namespace GoldPrinter
         public string Footer = "";
 
         private PrintDocument printDocument = new PrintDocument();
+        // 字体在整个打印过程中保留：页面输出前释放字体，打印出的页面上就没有文字
+        private Font font = new Font(FontFamily.GenericSansSerif, 8F);
+        private Font titleFont = new Font(FontFamily.GenericSansSerif, 14F, FontStyle.Bold);
         private int nextRow;
         private int pageNo;
 
@@ -102,6 +105,8 @@ namespace GoldPrinter
 
         public void Print()
         {
+            // 打印预览换过文档的打印控制器，这里换回打印到打印机的
+            printDocument.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
             printDocument.Print();
         }
 
@@ -109,20 +114,18 @@ namespace GoldPrinter
         {
             DataTable table = (DataTable)Body.DataSource;
             Graphics g = e.Graphics;
-            Rectangle bounds = e.MarginBounds;
+            // 以磅为单位绘制：libgdiplus 打印时文字的位置总按磅计，线条按页面单位计
+            g.PageUnit = GraphicsUnit.Point;
+            RectangleF bounds = new RectangleF(e.MarginBounds.X * 0.72F, e.MarginBounds.Y * 0.72F, e.MarginBounds.Width * 0.72F, e.MarginBounds.Height * 0.72F);
             pageNo++;
 
-            using (Font font = new Font(FontFamily.GenericSansSerif, 9F))
-            using (Font titleFont = new Font(FontFamily.GenericSansSerif, 14F, FontStyle.Bold))
             {
                 float rowHeight = font.GetHeight(g) + 6;
                 float y = bounds.Top;
                 if (pageNo == 1)
                 {
-                    StringFormat center = new StringFormat();
-                    center.Alignment = StringAlignment.Center;
                     float titleHeight = titleFont.GetHeight(g) + 10;
-                    g.DrawString(Title.Text, titleFont, Brushes.Black, new RectangleF(bounds.Left, y, bounds.Width, titleHeight), center);
+                    DrawText(g, titleFont, Title.Text, new RectangleF(bounds.Left, y, bounds.Width, titleHeight), 'C');
                     y += titleHeight;
                 }
 
@@ -158,7 +161,7 @@ namespace GoldPrinter
             float total = 0;
             for (int c = 0; c < count; c++)
             {
-                widths[c] = (Body.IsAverageColsWidth || Body.ColsWidth == null || c >= Body.ColsWidth.Length) ? pageWidth / count : Body.ColsWidth[c];
+                widths[c] = (Body.IsAverageColsWidth || Body.ColsWidth == null || c >= Body.ColsWidth.Length) ? pageWidth / count : Body.ColsWidth[c] * 0.72F;
                 total += widths[c];
             }
             float scale = total > pageWidth ? pageWidth / total : 1;
@@ -171,9 +174,6 @@ namespace GoldPrinter
 
         private void DrawRow(Graphics g, Font font, string[] cells, float[] widths, float x, float y, float height, bool merged)
         {
-            StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
-            format.LineAlignment = StringAlignment.Center;
-            format.Trimming = StringTrimming.EllipsisCharacter;
             if (merged)
             {
                 float width = 0;
@@ -181,20 +181,28 @@ namespace GoldPrinter
                 {
                     width += w;
                 }
-                RectangleF rect = new RectangleF(x, y, width, height);
-                g.DrawRectangle(Pens.Black, rect.X, rect.Y, rect.Width, rect.Height);
-                g.DrawString(cells[0], font, Brushes.Black, rect, format);
+                g.DrawRectangle(Pens.Black, x, y, width, height);
+                DrawText(g, font, cells[0], new RectangleF(x, y, width, height), 'L');
                 return;
             }
             for (int c = 0; c < cells.Length; c++)
             {
-                RectangleF rect = new RectangleF(x, y, widths[c], height);
-                g.DrawRectangle(Pens.Black, rect.X, rect.Y, rect.Width, rect.Height);
-                char align = c < Body.ColsAlignString.Length ? Body.ColsAlignString[c] : 'L';
-                format.Alignment = align == 'C' ? StringAlignment.Center : (align == 'R' ? StringAlignment.Far : StringAlignment.Near);
-                g.DrawString(cells[c], font, Brushes.Black, rect, format);
+                g.DrawRectangle(Pens.Black, x, y, widths[c], height);
+                DrawText(g, font, cells[c], new RectangleF(x, y, widths[c], height), c < Body.ColsAlignString.Length ? Body.ColsAlignString[c] : 'L');
                 x += widths[c];
             }
+        }
+
+        /// <summary>
+        /// 在格内按对齐方式写一行字。libgdiplus 打印时按矩形排版或剪裁的文字印不出来，
+        /// 所以这里自己量宽度，从一点开始写。
+        /// </summary>
+        private void DrawText(Graphics g, Font font, string text, RectangleF rect, char align)
+        {
+            StringFormat format = StringFormat.GenericTypographic;
+            SizeF size = g.MeasureString(text, font, PointF.Empty, format);
+            float x = align == 'C' ? rect.X + (rect.Width - size.Width) / 2 : (align == 'R' ? rect.Right - size.Width - 1 : rect.X + 1);
+            g.DrawString(text, font, Brushes.Black, x, rect.Y + (rect.Height - size.Height) / 2, format);
         }
     }
 }

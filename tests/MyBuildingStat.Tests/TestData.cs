@@ -12,7 +12,7 @@ namespace MyBuildingStat.Tests
         /// 两栋建筑：A（2栋）有住宅区（2区，标准层3层，带本层分摊的楼梯和本区分摊的设备层）、
         /// 本楼分摊的公共区和不计入容积率的车库；B（1栋）只有一个商铺。
         /// </summary>
-        public static string Sample(string name = "sample.yqp", int countB = 1)
+        public static string Sample(string name = "sample.yqp", double areaB = 200)
         {
             string file = Empty(name);
             using (SqliteConnection conn = new SqliteConnection(Db.GetPrjConnStr(file)))
@@ -32,10 +32,10 @@ namespace MyBuildingStat.Tests
                 Section(conn, "A", "车库", 1, false, "不计入容积率");
                 Floor(conn, "A", "车库", "地下", 1, false);
                 Unit(conn, "A", "车库", "地下", "车位", 1, 100, false);
-                Building(conn, "B", countB);
+                Building(conn, "B", 1);
                 Section(conn, "B", "商业", 1, false, "计入容积率");
                 Floor(conn, "B", "商业", "一层", 1, false);
-                Unit(conn, "B", "商业", "一层", "商铺", 1, 200, false);
+                Unit(conn, "B", "商业", "一层", "商铺", 1, areaB, false);
                 Exec(conn, "UPDATE 封面资料表 SET 工程名称 = @p0, 编制单位 = @p1, 编制人 = @p2, 打印编制人 = @p3, 打印日期 = @p4",
                     "测试工程", "甲设计院", "张三", true, "2026-12-01");
             }

@@ -34,8 +34,41 @@ namespace MyBuildingStat.Tests
             Db.PathMyBuildingStat = AppDomain.CurrentDomain.BaseDirectory;
         }
 
+        static Control dispatcher;
+
+        /// <summary>
+        /// 所有测试共用一个界面线程：程序的静态对象（如打印组件）里的窗口只能在创建它的线程上用
+        /// </summary>
+        static void StartUiThread()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(delegate ()
+            {
+                dispatcher = new Control();
+                dispatcher.CreateControl();
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 50;
+                timer.Tick += OnTick;
+                timer.Start();
+                ready.Set();
+                // Program.Main 的 Application.Exit 会结束这个消息循环，结束后再开始
+                while (true)
+                {
+                    Application.Run();
+                }
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+
         public static void Run(Action body)
         {
+            if (dispatcher == null)
+            {
+                StartUiThread();
+            }
             Exception error = null;
             Log.Clear();
             answers.Clear();
@@ -44,12 +77,9 @@ namespace MyBuildingStat.Tests
             Db.FileProjectFullName = "";
             Db.FileProjectTemp = "";
             Db.ReadConfigFile();
-            Thread thread = new Thread(delegate ()
+            ManualResetEvent done = new ManualResetEvent(false);
+            dispatcher.BeginInvoke((Action)delegate ()
             {
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-                timer.Interval = 50;
-                timer.Tick += OnTick;
-                timer.Start();
                 try
                 {
                     body();
@@ -60,13 +90,11 @@ namespace MyBuildingStat.Tests
                 }
                 finally
                 {
-                    timer.Stop();
                     CloseAll();
+                    done.Set();
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            if (!thread.Join(TimeSpan.FromMinutes(5)))
+            if (!done.WaitOne(TimeSpan.FromMinutes(2)))
             {
                 throw new TimeoutException("界面测试超时");
             }
@@ -79,14 +107,15 @@ namespace MyBuildingStat.Tests
         static void OnTick(object sender, EventArgs e)
         {
             handled.RemoveWhere(f => !f.Visible);
-            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !handled.Contains(f));
+            // 打印时的进度窗口不去动它
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !handled.Contains(f) && f.GetType().Name != "PrintingDialog");
             if (dialog == null)
             {
                 return;
             }
             handled.Add(dialog);
             FieldInfo text = dialog.GetType().GetField("msgbox_text", All);
-            Log.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+            Log.Add(text != null ? (string)text.GetValue(dialog) : (dialog.Text != "" ? dialog.Text : dialog.GetType().Name));
             Action<Form> answer = answers.Count > 0 ? answers.Dequeue() : Cancel;
             dialog.BeginInvoke((Action)(() => answer(dialog)));
         }
@@ -94,7 +123,8 @@ namespace MyBuildingStat.Tests
         static void CloseAll()
         {
             Db.FileProjectFullName = "";
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            // 隐藏着的窗口（如打印进度窗口）由它们的主人重复使用，不去释放
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
             {
                 form.Dispose();
             }
