@@ -652,7 +652,7 @@ namespace MyBuildingStat
 
             //获取第一个分区
             if ((this.dataGridViewSection.RowCount > 0) && (this.dataGridViewSection.CurrentRow != null)) {
-                curSection = Convert.ToString(this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value);
+                curSection = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
             } else {
                 curSection = "";
             }
@@ -662,7 +662,7 @@ namespace MyBuildingStat
 
             //获取第一个楼层
             if ((this.dataGridViewLayer.RowCount > 0) && (this.dataGridViewLayer.CurrentRow != null)) {
-                curLayer = Convert.ToString(this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value);
+                curLayer = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
             } else {
                 curLayer = "";
             }

@@ -265,7 +265,7 @@ namespace MyBuildingStat
 			// then belongs to the newly filtered list, and is empty if that list is empty.
 			if (this.dataGridViewLayer.RowCount > 0 && this.dataGridViewLayer.CurrentRow != null)
 			{
-				this.curLayer = Convert.ToString(this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value);
+				this.curLayer = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
 			}
 			else
 			{

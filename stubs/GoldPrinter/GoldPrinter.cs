@@ -105,8 +105,9 @@ namespace GoldPrinter
 
         public void Print()
         {
-            // 打印预览换过文档的打印控制器，这里换回打印到打印机的
-            printDocument.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
+            // 打印预览换过文档的打印控制器，这里换回打印到打印机的；不带进度窗口，
+            // 因为 Mono 的打印预览会沿用带进度窗口的控制器，那样预览时就打印了
+            printDocument.PrintController = new StandardPrintController();
             printDocument.Print();
         }
 

@@ -22,12 +22,17 @@ namespace MyBuildingStat.Tests
         }
 
         /// <summary>
-        /// 新增一个单元到当前楼层
+        /// 在 A/住宅/标准层 新增单元
         /// </summary>
-        static void AddUnit(FormProject p, string name)
+        static void AddUnit(FormProject p, params string[] names)
         {
-            Prj.Type(p, "textBox当前单元", name);
-            Ui.Click(p, "button新增单元");
+            Prj.Select(p, "dataGridViewSection", "分区名称", "住宅");
+            Prj.Select(p, "dataGridViewLayer", "楼层名称", "标准层");
+            foreach (string name in names)
+            {
+                Prj.Type(p, "textBox当前单元", name);
+                Ui.Click(p, "button新增单元");
+            }
         }
 
         [Fact]
@@ -147,10 +152,7 @@ namespace MyBuildingStat.Tests
                 string file = TestData.Sample();
                 FormContainer main = Ui.Start(file);
                 FormProject p = main.formProject;
-                Prj.Select(p, "dataGridViewSection", "分区名称", "住宅");
-                Prj.Select(p, "dataGridViewLayer", "楼层名称", "标准层");
-                AddUnit(p, "103");
-                AddUnit(p, "104");
+                AddUnit(p, "103", "104");
                 Ui.Click(main, "保存工程toolStripMenuItem");
                 Assert.Contains("103", Units(file));
 
@@ -175,8 +177,6 @@ namespace MyBuildingStat.Tests
                 string file = TestData.Sample();
                 string copy = Ui.Temp("另存.yqp");
                 FormContainer main = Ui.Start(file);
-                Prj.Select(main.formProject, "dataGridViewSection", "分区名称", "住宅");
-                Prj.Select(main.formProject, "dataGridViewLayer", "楼层名称", "标准层");
                 AddUnit(main.formProject, "103");
                 Ui.Answer(Ui.Pick(copy));
                 Ui.Click(main, "另存工程文件ToolStripMenuItem");
@@ -203,8 +203,6 @@ namespace MyBuildingStat.Tests
                     }
                     FormProject p = main.formProject;
                     string temp = Db.FileProjectTemp;
-                    Prj.Select(p, "dataGridViewSection", "分区名称", "住宅");
-                    Prj.Select(p, "dataGridViewLayer", "楼层名称", "标准层");
                     AddUnit(p, how);
                     if (how == "menu")
                     {
@@ -236,8 +234,6 @@ namespace MyBuildingStat.Tests
                     Ui.Click(main, "打开工程文件ToolStripMenuItem");
                     FormProject p = main.formProject;
                     string temp = Db.FileProjectTemp;
-                    Prj.Select(p, "dataGridViewSection", "分区名称", "住宅");
-                    Prj.Select(p, "dataGridViewLayer", "楼层名称", "标准层");
                     AddUnit(p, how);
                     Ui.Answer(Ui.Yes);
                     if (how == "menu")

@@ -103,6 +103,7 @@ namespace MyBuildingStat.Tests
                     Prj.Select(p, "dataGridViewLayer", "楼层名称", floor);
                 }
 
+                int pdfCount = Directory.Exists(PdfDir) ? Directory.GetFiles(PdfDir, "*.pdf").Length : 0;
                 Ui.Answer(Preview);
                 if (split != null)
                 {
@@ -119,6 +120,8 @@ namespace MyBuildingStat.Tests
                 Ui.Click(p, item + "_打印ToolStripMenuItem");
                 string pdf = System.Text.RegularExpressions.Regex.Replace(Printed(since), @"\s+", " ");
                 Assert.Contains(title.Replace("  ", " "), pdf);
+                Thread.Sleep(1000);
+                Assert.Equal(pdfCount + 1, Directory.GetFiles(PdfDir, "*.pdf").Length);
                 foreach (string figure in figures)
                 {
                     Assert.Contains(figure, pdf);

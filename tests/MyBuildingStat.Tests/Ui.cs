@@ -106,9 +106,9 @@ namespace MyBuildingStat.Tests
 
         static void OnTick(object sender, EventArgs e)
         {
-            handled.RemoveWhere(f => !f.Visible);
+            handled.RemoveWhere(f => f.IsDisposed || !f.Visible);
             // 打印时的进度窗口不去动它
-            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !handled.Contains(f) && f.GetType().Name != "PrintingDialog");
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !f.IsDisposed && f.Modal && f.Visible && !handled.Contains(f) && f.GetType().Name != "PrintingDialog");
             if (dialog == null)
             {
                 return;
@@ -123,8 +123,8 @@ namespace MyBuildingStat.Tests
         static void CloseAll()
         {
             Db.FileProjectFullName = "";
-            // 隐藏着的窗口（如打印进度窗口）由它们的主人重复使用，不去释放
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+            // 隐藏着的窗口和打印进度窗口由它们的主人重复使用，不去释放
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name != "PrintingDialog").ToList())
             {
                 form.Dispose();
             }
