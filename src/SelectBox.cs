@@ -39,7 +39,6 @@ namespace MyBuildingStat
             this.listBoxItems.Location = new System.Drawing.Point(12, 12);
             this.listBoxItems.Name = "listBoxItems";
             this.listBoxItems.Size = new System.Drawing.Size(260, 160);
-            this.listBoxItems.DoubleClick += new EventHandler(this.buttonOK_Click);
             // 
             // buttonOK
             // 

@@ -63,10 +63,15 @@ namespace MyBuildingStat.Tests
                 {
                     book.Write(fs);
                 }
+                string text = Ui.Temp("文本.xls");
+                File.WriteAllText(text, "不是Excel文件");
                 FormContainer main = Ui.Start(TestData.Sample());
                 Ui.Answer(Ui.Pick(xls), f => Ui.Click(f, "buttonOK"));
                 Ui.Click(main.formProject, "button导入Excel工程稿文件");
                 Assert.Equal("导入的Excel文件结构不符合！不能完整导入。\n请参阅示范文件“输入模版.xls”。", Ui.Log.Last());
+                Ui.Answer(Ui.Pick(text));
+                Ui.Click(main.formProject, "button导入Excel工程稿文件");
+                Assert.Equal("不能读取Excel文件[" + text + "]！", Ui.Log.Last());
                 Assert.Equal(new[] { "A", "B" }, Prj.Column(main.formProject, "dataGridViewBuilding", "建筑名称"));
             });
         }
