@@ -120,40 +120,38 @@ namespace GoldPrinter
             RectangleF bounds = new RectangleF(e.MarginBounds.X * 0.72F, e.MarginBounds.Y * 0.72F, e.MarginBounds.Width * 0.72F, e.MarginBounds.Height * 0.72F);
             pageNo++;
 
+            float rowHeight = font.GetHeight(g) + 6;
+            float y = bounds.Top;
+            if (pageNo == 1)
             {
-                float rowHeight = font.GetHeight(g) + 6;
-                float y = bounds.Top;
-                if (pageNo == 1)
-                {
-                    float titleHeight = titleFont.GetHeight(g) + 10;
-                    DrawText(g, titleFont, Title.Text, new RectangleF(bounds.Left, y, bounds.Width, titleHeight), 'C');
-                    y += titleHeight;
-                }
+                float titleHeight = titleFont.GetHeight(g) + 10;
+                DrawText(g, titleFont, Title.Text, new RectangleF(bounds.Left, y, bounds.Width, titleHeight), 'C');
+                y += titleHeight;
+            }
 
-                float[] widths = GetColumnWidths(table.Columns.Count, bounds.Width);
-                string[] cells = new string[table.Columns.Count];
+            float[] widths = GetColumnWidths(table.Columns.Count, bounds.Width);
+            string[] cells = new string[table.Columns.Count];
+            for (int c = 0; c < cells.Length; c++)
+            {
+                cells[c] = table.Columns[c].ColumnName;
+            }
+            DrawRow(g, cells, widths, bounds.Left, y, rowHeight, false);
+            y += rowHeight;
+
+            float bottom = bounds.Bottom - rowHeight;
+            while (nextRow < table.Rows.Count && y + rowHeight <= bottom)
+            {
                 for (int c = 0; c < cells.Length; c++)
                 {
-                    cells[c] = table.Columns[c].ColumnName;
+                    cells[c] = table.Rows[nextRow][c].ToString();
                 }
-                DrawRow(g, font, cells, widths, bounds.Left, y, rowHeight, false);
+                DrawRow(g, cells, widths, bounds.Left, y, rowHeight, Body.Merge == GridMergeFlag.Colspan && Array.TrueForAll(cells, delegate(string s) { return s == cells[0]; }));
                 y += rowHeight;
-
-                float bottom = bounds.Bottom - rowHeight;
-                while (nextRow < table.Rows.Count && y + rowHeight <= bottom)
-                {
-                    for (int c = 0; c < cells.Length; c++)
-                    {
-                        cells[c] = table.Rows[nextRow][c].ToString();
-                    }
-                    DrawRow(g, font, cells, widths, bounds.Left, y, rowHeight, Body.Merge == GridMergeFlag.Colspan && Array.TrueForAll(cells, delegate(string s) { return s == cells[0]; }));
-                    y += rowHeight;
-                    nextRow++;
-                }
-
-                g.DrawString(Footer + "    第 " + pageNo + " 页", font, Brushes.Black, bounds.Left, bounds.Bottom - rowHeight + 4);
-                e.HasMorePages = nextRow < table.Rows.Count;
+                nextRow++;
             }
+
+            g.DrawString(Footer + "    第 " + pageNo + " 页", font, Brushes.Black, bounds.Left, bounds.Bottom - rowHeight + 4);
+            e.HasMorePages = nextRow < table.Rows.Count;
         }
 
         private float[] GetColumnWidths(int count, float pageWidth)
@@ -173,7 +171,7 @@ namespace GoldPrinter
             return widths;
         }
 
-        private void DrawRow(Graphics g, Font font, string[] cells, float[] widths, float x, float y, float height, bool merged)
+        private void DrawRow(Graphics g, string[] cells, float[] widths, float x, float y, float height, bool merged)
         {
             if (merged)
             {
