@@ -448,6 +448,11 @@ namespace MyBuildingStat
         /// </summary>
         internal void updateTempProject() {
             try {
+                // As in isNotModified, a pending row edit is committed first, or the adapters do not see it.
+                bindingSourceBuilding.EndEdit();
+                bindingSourceSection.EndEdit();
+                bindingSourceLayer.EndEdit();
+                bindingSourceCell.EndEdit();
                 this.adapBuilding.Update(dsProject, "建筑表");
                 this.adapSection.Update(dsProject, "分区表");
                 this.adapLayer.Update(dsProject, "楼层表");

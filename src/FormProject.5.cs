@@ -220,6 +220,8 @@ namespace MyBuildingStat
                 if (fPosition != -1)
                 {
                     bindingSourceCell.Position = fPosition;
+                    // Mono gives the grid no current row when the first row of a floor is added; it is set here.
+                    dataGridViewCell.CurrentCell = dataGridViewCell.Rows[fPosition].Cells["单元名称"];
                     dataGridViewCell.Rows[dataGridViewCell.CurrentRow.Index].Selected = true;
 
                     dataGridViewCell.Rows[dataGridViewCell.CurrentRow.Index].Cells["单元名称"].Value = tmpCellName;
@@ -290,6 +292,8 @@ namespace MyBuildingStat
                     if (fPosition != -1)
                     {
                         bindingSourceCell.Position = fPosition;
+                        // Mono gives the grid no current row when the first row of a floor is added; it is set here.
+                        dataGridViewCell.CurrentCell = dataGridViewCell.Rows[fPosition].Cells["单元名称"];
                         dataGridViewCell.Rows[dataGridViewCell.CurrentRow.Index].Selected = true;
 
                         // Slot 3 holds the copied unit name, which matches column 3 of the unit

@@ -21,6 +21,16 @@ namespace MyBuildingStat.Tests
             return main.formProject;
         }
 
+        /// <summary>
+        /// 新增一个还没有单元的楼层并选中它
+        /// </summary>
+        static void NewEmptyFloor(FormProject p, string name)
+        {
+            Prj.Type(p, "textBox当前楼层", name);
+            Ui.Click(p, "button新增楼层");
+            Prj.Select(p, "dataGridViewLayer", "楼层名称", name);
+        }
+
         static string[] Values(string file, string sql)
         {
             return Ui.Read(file, sql).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
@@ -58,8 +68,11 @@ namespace MyBuildingStat.Tests
                 Prj.Edit(p, "dataGridViewBuilding", "建筑名称", "C", "栋数", 3);
                 Assert.Equal(new[] { "A1", "A2", "C" }, Prj.Column(p, "dataGridViewBuilding", "建筑名称"));
 
-                SaveAndReopen(main, file);
-                Assert.Equal(new[] { "A1|2", "A2|2", "C|3" }, Values(file, "SELECT 建筑名称, 栋数 FROM 建筑表 ORDER BY 建筑名称"));
+                p = SaveAndReopen(main, file);
+                // 打开后的当前行改过，只点了同一行的另一格，修改还在行的编辑之中
+                Prj.Edit(p, "dataGridViewBuilding", "建筑名称", "A1", "栋数", 4);
+                Ui.Click(p, "buttonSaveAndExit");
+                Assert.Equal(new[] { "A1|4", "A2|2", "C|3" }, Values(file, "SELECT 建筑名称, 栋数 FROM 建筑表 ORDER BY 建筑名称"));
                 Assert.Equal(Values(file, "SELECT 分区名称, 楼层名称, 单元名称, 单元数, 面积, 分摊用 FROM 单元表 WHERE 建筑名称 = 'A1' ORDER BY 单元名称"),
                     Values(file, "SELECT 分区名称, 楼层名称, 单元名称, 单元数, 面积, 分摊用 FROM 单元表 WHERE 建筑名称 = 'A2' ORDER BY 单元名称"));
                 Assert.Equal(4, Ui.Read(file, "SELECT * FROM 楼层表 WHERE 建筑名称 = 'A2'").Rows.Count);
@@ -77,6 +90,9 @@ namespace MyBuildingStat.Tests
                 string file = TestData.Sample();
                 FormContainer main = Ui.Start(file);
                 FormProject p = main.formProject;
+                Prj.Edit(p, "dataGridViewSection", "分区名称", "住宅", "区数", 3);
+                Ui.Click(p, "buttonSave");
+                Assert.Equal(new[] { "3" }, Values(file, "SELECT 区数 FROM 分区表 WHERE 分区名称 = '住宅'"));
 
                 Prj.Type(p, "textBox当前分区", "住宅");
                 Ui.Click(p, "button新增分区");
@@ -99,7 +115,7 @@ namespace MyBuildingStat.Tests
                 Prj.Edit(p, "dataGridViewSection", "分区名称", "车库", "容积率属性", "核增面积");
 
                 SaveAndReopen(main, file);
-                Assert.Equal(new[] { "住宅2|2|False|计入容积率", "住宅3|2|False|计入容积率", "商务|1|False|计入容积率", "车库|2|True|核增面积" },
+                Assert.Equal(new[] { "住宅2|3|False|计入容积率", "住宅3|3|False|计入容积率", "商务|1|False|计入容积率", "车库|2|True|核增面积" },
                     Values(file, "SELECT 分区名称, 区数, 分摊用, 容积率属性 FROM 分区表 WHERE 建筑名称 = 'A' ORDER BY 分区名称"));
                 Assert.Equal(new[] { "住宅2|标准层|101", "住宅2|标准层|102", "住宅2|标准层|楼梯", "住宅2|设备层|机房",
                     "住宅3|标准层|101", "住宅3|标准层|102", "住宅3|标准层|楼梯", "住宅3|设备层|机房", "车库|地下|车位" },
@@ -117,6 +133,9 @@ namespace MyBuildingStat.Tests
                 FormContainer main = Ui.Start(file);
                 FormProject p = main.formProject;
                 Prj.Select(p, "dataGridViewSection", "分区名称", "住宅");
+                Prj.Edit(p, "dataGridViewLayer", "楼层名称", "标准层", "层数", 5);
+                Ui.Click(main, "保存工程toolStripMenuItem");
+                Assert.Equal(new[] { "5" }, Values(file, "SELECT 层数 FROM 楼层表 WHERE 楼层名称 = '标准层'"));
 
                 Prj.Type(p, "textBox当前楼层", "顶层");
                 Ui.Click(p, "新增楼层ToolStripMenuItem");
@@ -138,7 +157,7 @@ namespace MyBuildingStat.Tests
                 Prj.Edit(p, "dataGridViewLayer", "楼层名称", "顶层", "分摊用", true);
 
                 SaveAndReopen(main, file);
-                Assert.Equal(new[] { "标准层2|3|False", "设备层|1|True", "顶层|4|True" },
+                Assert.Equal(new[] { "标准层2|5|False", "设备层|1|True", "顶层|4|True" },
                     Values(file, "SELECT 楼层名称, 层数, 分摊用 FROM 楼层表 WHERE 分区名称 = '住宅' ORDER BY 楼层名称"));
                 Assert.Equal(new[] { "标准层2|101", "标准层2|102", "标准层2|楼梯", "设备层|机房" },
                     Values(file, "SELECT 楼层名称, 单元名称 FROM 单元表 WHERE 分区名称 = '住宅' ORDER BY 楼层名称, 单元名称"));
@@ -154,7 +173,17 @@ namespace MyBuildingStat.Tests
                 string file = TestData.Sample();
                 FormContainer main = Ui.Start(file);
                 FormProject p = main.formProject;
+                Prj.Edit(p, "dataGridViewCell", "单元名称", "101", "面积", 81);
+                Ui.Click(p, "buttonSave");
+                Assert.Equal(new[] { "81" }, Values(file, "SELECT 面积 FROM 单元表 WHERE 单元名称 = '101'"));
                 Prj.Select(p, "dataGridViewSection", "分区名称", "住宅");
+                // 还没有单元的楼层：第一个单元由按钮或右键菜单新增，下面的粘贴也贴进新楼层
+                NewEmptyFloor(p, "顶层");
+                Prj.Type(p, "textBox当前单元", "201");
+                Ui.Click(p, "button新增单元");
+                NewEmptyFloor(p, "屋面");
+                Prj.Type(p, "textBox当前单元", "301");
+                Ui.Click(p, "新增toolStripMenuItem");
                 Prj.Select(p, "dataGridViewLayer", "楼层名称", "标准层");
 
                 Prj.Type(p, "textBox当前单元", "105");
@@ -167,6 +196,7 @@ namespace MyBuildingStat.Tests
                 Prj.Select(p, "dataGridViewCell", "单元名称", "101");
                 Ui.Click(p, "复制ToolStripMenuItem");
                 Prj.Select(p, "dataGridViewSection", "分区名称", "车库");
+                NewEmptyFloor(p, "夹层");
                 Ui.Click(p, "button粘贴");
                 Prj.Select(p, "dataGridViewCell", "单元名称", "101");
                 Prj.Edit(p, "dataGridViewCell", "单元名称", "101", "单元名称", "101b");
@@ -178,10 +208,11 @@ namespace MyBuildingStat.Tests
                 Ui.Click(p, "删除ToolStripMenuItem");
 
                 SaveAndReopen(main, file);
-                Assert.Equal(new[] { "101|2|80|False", "105" + new string('x', 37) + "|3|45.5|True", "楼梯|1|20|True" },
+                Assert.Equal(new[] { "101|2|81|False", "105" + new string('x', 37) + "|3|45.5|True", "楼梯|1|20|True" },
                     Values(file, "SELECT 单元名称, 单元数, 面积, 分摊用 FROM 单元表 WHERE 楼层名称 = '标准层' ORDER BY 单元名称"));
-                Assert.Equal(new[] { "101b|2|80|False", "车位|1|100|False" },
-                    Values(file, "SELECT 单元名称, 单元数, 面积, 分摊用 FROM 单元表 WHERE 分区名称 = '车库' ORDER BY 单元名称"));
+                Assert.Equal(new[] { "夹层|101b|2|81|False", "地下|车位|1|100|False" },
+                    Values(file, "SELECT 楼层名称, 单元名称, 单元数, 面积, 分摊用 FROM 单元表 WHERE 分区名称 = '车库' ORDER BY 单元名称"));
+                Assert.Equal(new[] { "顶层|201", "屋面|301" }, Values(file, "SELECT 楼层名称, 单元名称 FROM 单元表 WHERE 楼层名称 IN ('顶层', '屋面') ORDER BY 单元名称"));
             });
         }
 

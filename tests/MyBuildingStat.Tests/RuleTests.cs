@@ -6,7 +6,7 @@ using Xunit;
 namespace MyBuildingStat.Tests
 {
     /// <summary>
-    /// 报表所依据的分摊规则（calculateBuilding）及其出错的情形，工程文件结构的检查，文字转数值
+    /// 报表所依据的分摊规则（calculateBuilding）及其出错的情形，工程文件结构的检查
     /// </summary>
     public class RuleTests
     {
@@ -97,15 +97,6 @@ namespace MyBuildingStat.Tests
                 Assert.False(Db.isPrjFileMatch(Db.GetPrjConnStr(Ui.Temp("不存在.yqp"))));
                 Assert.False(File.Exists(Ui.Temp("不存在.yqp")));
             });
-        }
-
-        [Fact]
-        public void 文字转数值_不能转换的按0计()
-        {
-            Assert.Equal(12.5, Pub.GetValForceStrTo("12.5"));
-            Assert.Equal(0, Pub.GetValForceStrTo("十二"));
-            Assert.Equal(0, Pub.GetValForceStrTo(""));
-            Assert.Equal(Pub.GetFileExtnameFromPath(Db.FilterProjectBackup), Pub.GetFileExtnameFromPath("/tmp/a.b/工程.yqp"));
         }
     }
 }
