@@ -543,8 +543,12 @@ namespace MyBuildingStat
                         Cursor = Cursors.WaitCursor;
                         // The order is update, close, copy, reopen: the temp file is copied while
                         // it is closed, then reopened so the child keeps working on it. If the
-                        // copy throws, the catch reports it and the reopen does not run.
-                        formProject.updateTempProject();
+                        // update fails nothing is copied; if the copy throws, the catch reopens it.
+                        if (!formProject.updateTempProject())
+                        {
+                            Cursor = Cursors.Default;
+                            return;
+                        }
                         formProject.closeTempProject();
                         iFileInfo.CopyTo(StrProjectDesFile, true);
                         formProject.openTempProject();
@@ -558,6 +562,9 @@ namespace MyBuildingStat
                 catch (System.IO.IOException exp)
                 {
                     MessageBox.Show("异常：" + exp.ToString());
+                    // The copy failed: the temp file is reopened so that the child goes on working on it.
+                    formProject.openTempProject();
+                    Cursor = Cursors.Default;
                 }
             }
             else
@@ -591,21 +598,25 @@ namespace MyBuildingStat
                             if (iFileInfo.Exists)
                             {
                                 Cursor = Cursors.WaitCursor;
-                                formProject.updateTempProject();
-                                formProject.closeTempProject();
-                                // Save-as copies the temp file to the new path and then rebuilds
-                                // the child on that path. The previously open project file is left
-                                // untouched.
-                                iFileInfo.CopyTo(StrProjectDesFile, true);
-                                formProject.openTempProject();
-                                formProject.Close();
-                                formProject.Dispose();
-                                this.toolStripStatusLabel1.Text = oldStatusLabelStr;
-                                Cursor = Cursors.Default;
+                                // If the update fails nothing is copied and the child goes on as it was.
+                                if (formProject.updateTempProject())
+                                {
+                                    formProject.closeTempProject();
+                                    // Save-as copies the temp file to the new path and then rebuilds
+                                    // the child on that path. The previously open project file is left
+                                    // untouched.
+                                    iFileInfo.CopyTo(StrProjectDesFile, true);
+                                    formProject.openTempProject();
+                                    formProject.Close();
+                                    formProject.Dispose();
+                                    this.toolStripStatusLabel1.Text = oldStatusLabelStr;
+                                    Cursor = Cursors.Default;
 
-                                Db.FileProjectFullName = StrProjectDesFile;
-                                formProject = new FormProject(this);
-                                formProject.Show();
+                                    Db.FileProjectFullName = StrProjectDesFile;
+                                    formProject = new FormProject(this);
+                                    formProject.Show();
+                                }
+                                Cursor = Cursors.Default;
                             }
                             else
                             {
@@ -615,6 +626,9 @@ namespace MyBuildingStat
                         catch (System.IO.IOException exp)
                         {
                             MessageBox.Show("异常：" + exp.ToString());
+                            // The copy failed: the temp file is reopened so that the child goes on working on it.
+                            formProject.openTempProject();
+                            Cursor = Cursors.Default;
                         }
                     }
                     else
@@ -649,7 +663,11 @@ namespace MyBuildingStat
                     if (iFileInfo.Exists)
                     {
                         Cursor = Cursors.WaitCursor;
-                        formProject.updateTempProject();
+                        if (!formProject.updateTempProject())
+                        {
+                            Cursor = Cursors.Default;
+                            return;
+                        }
                         formProject.closeTempProject();
                         iFileInfo.CopyTo(StrProjectDesFile, true);
                         formProject.openTempProject();
@@ -675,6 +693,9 @@ namespace MyBuildingStat
                 catch (System.IO.IOException exp)
                 {
                     MessageBox.Show("异常：" + exp.ToString());
+                    // The copy failed: the temp file is reopened so that the child goes on working on it.
+                    formProject.openTempProject();
+                    Cursor = Cursors.Default;
                 }
             }
             else

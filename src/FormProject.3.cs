@@ -26,8 +26,8 @@ namespace MyBuildingStat
                 bindingSourceLayer.EndEdit();
                 bindingSourceCell.EndEdit();
                 // GetChanges returns null only when no table in the dataset has added, modified or
-                // deleted rows.
-                return dsProject.GetChanges() == null;
+                // deleted rows. Before FormProject_Load has made the dataset nothing can be modified.
+                return dsProject == null || dsProject.GetChanges() == null;
             }
         }
         //判断单元格、行是否有过更改
@@ -117,9 +117,10 @@ namespace MyBuildingStat
                 }
             } catch (IOException isO) {
                 MessageBox.Show("异常：" + isO.ToString());
-                // Close only asks the form to close; the rest of this method still runs after an
-                // IO error.
-                this.Close();
+                // Loading stops here after an IO error. The close is posted, so that it runs after
+                // the form has been shown: an MDI child closed inside its own Load breaks Mono.
+                this.BeginInvoke(new MethodInvoker(this.Close));
+                return;
             }
 
             //原始工程数据复制到临时文件，原始文件中删除的行可能存在修改对象中，修改工程开始前首先要处理掉。
@@ -195,7 +196,7 @@ namespace MyBuildingStat
             bindingSourceSection.DataSource = dsProject.Tables["分区表"];
             // When curBuilding is empty, no section matches this filter and the section grid shows
             // nothing.
-            bindingSourceSection.Filter = "建筑名称='" + curBuilding + "'";          //暂时显示当前楼栋的分区
+            bindingSourceSection.Filter = "建筑名称='" + EscapeFilterValue(curBuilding) + "'";          //暂时显示当前楼栋的分区
             this.dataGridViewSection.DataSource = bindingSourceSection;
             this.bindingSourceSection.AllowNew = false;
 
@@ -244,7 +245,7 @@ namespace MyBuildingStat
             bindingSourceLayer.DataSource = dsProject.Tables["楼层表"];
             // Floors are matched on both building and section name, because section names repeat
             // across buildings.
-            bindingSourceLayer.Filter = "建筑名称='" + curBuilding + "' and 分区名称='" + curSection + "'";       //暂时显示当前栋当前区的楼层
+            bindingSourceLayer.Filter = "建筑名称='" + EscapeFilterValue(curBuilding) + "' and 分区名称='" + EscapeFilterValue(curSection) + "'";       //暂时显示当前栋当前区的楼层
             this.dataGridViewLayer.DataSource = bindingSourceLayer;
             this.bindingSourceLayer.AllowNew = false;
 
@@ -279,7 +280,7 @@ namespace MyBuildingStat
             bindingSourceCell.DataSource = dsProject.Tables["单元表"];
             // Units are matched on all three parent names; an empty name in any of them leaves the
             // grid empty.
-            bindingSourceCell.Filter = "建筑名称='" + curBuilding + "' and 分区名称='" + curSection + "' and 楼层名称='" + curLayer + "'";   //暂时显示当前栋当前区当前楼层的单元
+            bindingSourceCell.Filter = "建筑名称='" + EscapeFilterValue(curBuilding) + "' and 分区名称='" + EscapeFilterValue(curSection) + "' and 楼层名称='" + EscapeFilterValue(curLayer) + "'";   //暂时显示当前栋当前区当前楼层的单元
             this.dataGridViewCell.DataSource = bindingSourceCell;
             this.bindingSourceCell.AllowNew = false;
 
@@ -444,9 +445,10 @@ namespace MyBuildingStat
 
         /// <summary>
         /// Writes every pending change in the dataset back to the temp file. After a failure the
-        /// tables after it are not written, and the error is only shown.
+        /// tables after it are not written, the error is shown and false is returned, so that the
+        /// callers do not copy the partly written temp file over the project file.
         /// </summary>
-        internal void updateTempProject() {
+        internal bool updateTempProject() {
             try {
                 // As in isNotModified, a pending row edit is committed first, or the adapters do not see it.
                 bindingSourceBuilding.EndEdit();
@@ -460,7 +462,9 @@ namespace MyBuildingStat
                 this.adapInfo.Update(dsProject, "封面资料表");
             } catch (Exception ex) {
                 MessageBox.Show("异常："+ex.ToString());
+                return false;
             }
+            return true;
         }
 
         private void readBackNewRowID(object sender, OleDbRowUpdatedEventArgs e) {
@@ -486,7 +490,10 @@ namespace MyBuildingStat
         private void buttonSave_Click(object sender, EventArgs e) {
             
             this.Cursor = Cursors.WaitCursor;
-            updateTempProject();
+            if (!updateTempProject()) {
+                this.Cursor = Cursors.Default;
+                return;
+            }
             // The connection is closed before copying so that the temp file is not held open while
             // it is copied; it is reopened below.
             this.connProject.Close();
@@ -510,8 +517,11 @@ namespace MyBuildingStat
             
             this.Cursor = Cursors.WaitCursor;
             // Pending changes go into the temp file first; the copy below then replaces the
-            // project file with it.
-            updateTempProject();
+            // project file with it. If they cannot be written, the form stays open.
+            if (!updateTempProject()) {
+                this.Cursor = Cursors.Default;
+                return;
+            }
             
             try {
                 this.connProject.Close();
@@ -527,7 +537,11 @@ namespace MyBuildingStat
                     MessageBox.Show("File " + Db.FileProjectTemp + " not found！", "提示");
                 }
             } catch (Exception ex) {
+                // After a failure the temp file is reopened and editing goes on, so no edit is lost.
                 MessageBox.Show("异常："+ex.ToString());
+                this.connProject.Open();
+                this.Cursor = Cursors.Default;
+                return;
             }
             mainForm.保存工程toolStripMenuItem.Enabled = false;
             mainForm.另存工程文件ToolStripMenuItem.Enabled = false;
@@ -653,7 +667,7 @@ namespace MyBuildingStat
             this.textBox当前建筑.Text = curBuilding;
 
             //设置备选下面的分区
-            this.bindingSourceSection.Filter = "建筑名称='" + curBuilding + "'";
+            this.bindingSourceSection.Filter = "建筑名称='" + EscapeFilterValue(curBuilding) + "'";
 
             //获取第一个分区
             if ((this.dataGridViewSection.RowCount > 0) && (this.dataGridViewSection.CurrentRow != null)) {
@@ -663,7 +677,7 @@ namespace MyBuildingStat
             }
             this.textBox当前分区.Text = curSection;
             // Floors are refiltered only after curSection has been set from the new section list.
-            this.bindingSourceLayer.Filter = "建筑名称='" + curBuilding + "'and 分区名称='" + curSection + "'";
+            this.bindingSourceLayer.Filter = "建筑名称='" + EscapeFilterValue(curBuilding) + "'and 分区名称='" + EscapeFilterValue(curSection) + "'";
 
             //获取第一个楼层
             if ((this.dataGridViewLayer.RowCount > 0) && (this.dataGridViewLayer.CurrentRow != null)) {
@@ -672,7 +686,7 @@ namespace MyBuildingStat
                 curLayer = "";
             }
             this.textBox当前楼层.Text = curLayer;
-            this.bindingSourceCell.Filter = "建筑名称='" + curBuilding + "' and 分区名称='" + curSection + "' and 楼层名称='" + curLayer + "'";
+            this.bindingSourceCell.Filter = "建筑名称='" + EscapeFilterValue(curBuilding) + "' and 分区名称='" + EscapeFilterValue(curSection) + "' and 楼层名称='" + EscapeFilterValue(curLayer) + "'";
         }
 
 

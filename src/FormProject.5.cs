@@ -228,10 +228,12 @@ namespace MyBuildingStat
 
                 }
                 bindingSourceCell.EndEdit();
-                // Moving the position off the row and back again, after EndEdit, puts the grid
-                // back on the new row, which is then selected again.
-                bindingSourceCell.Position += 1;
-                bindingSourceCell.Position -= 1;
+                // After EndEdit the sorted grid moves the new row to the place of its real name,
+                // where it is found again. Moving the position off the row and back again puts the
+                // grid back on the new row, which is then selected again.
+                fPosition = bindingSourceCell.Find("单元名称", tmpCellName);
+                bindingSourceCell.Position = (fPosition > 0) ? fPosition - 1 : fPosition + 1;
+                bindingSourceCell.Position = fPosition;
                 dataGridViewCell.Rows[dataGridViewCell.CurrentRow.Index].Selected = true;
             }
             else

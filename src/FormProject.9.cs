@@ -169,8 +169,8 @@ namespace MyBuildingStat
                 return false;
             }
             // Building share rate is shared area over included area. For example, 200 shared over
-            // 1000 included gives 0.2.
-            coefSpitBldItem = gfaSpitItem / gfaBldItem;
+            // 1000 included gives 0.2. With no included area nothing takes a share, and the rate is 0.
+            coefSpitBldItem = (gfaBldItem > 0) ? gfaSpitItem / gfaBldItem : 0;
 
             // This total is provisional. Section-level and floor-level shared areas are added to
             // it at lines 287 and 417.

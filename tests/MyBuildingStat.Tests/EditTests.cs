@@ -51,6 +51,11 @@ namespace MyBuildingStat.Tests
                 Ui.Click(p, "button新增建筑");
                 Prj.Type(p, "textBox当前建筑", "c");
                 Ui.Click(p, "button新增建筑");
+                // 名称中有撇号的建筑也能选中
+                Prj.Type(p, "textBox当前建筑", "D'1");
+                Ui.Click(p, "button新增建筑");
+                Prj.Select(p, "dataGridViewBuilding", "建筑名称", "D'1");
+                Assert.Empty(Prj.Column(p, "dataGridViewSection", "分区名称"));
 
                 Prj.Select(p, "dataGridViewBuilding", "建筑名称", "A");
                 Prj.Type(p, "textBox当前建筑", "A1");
@@ -66,13 +71,13 @@ namespace MyBuildingStat.Tests
                 Ui.Answer(Ui.Yes);
                 Ui.Click(p, "删除建筑ToolStripMenuItem");
                 Prj.Edit(p, "dataGridViewBuilding", "建筑名称", "C", "栋数", 3);
-                Assert.Equal(new[] { "A1", "A2", "C" }, Prj.Column(p, "dataGridViewBuilding", "建筑名称"));
+                Assert.Equal(new[] { "A1", "A2", "C", "D'1" }, Prj.Column(p, "dataGridViewBuilding", "建筑名称"));
 
                 p = SaveAndReopen(main, file);
                 // 打开后的当前行改过，只点了同一行的另一格，修改还在行的编辑之中
                 Prj.Edit(p, "dataGridViewBuilding", "建筑名称", "A1", "栋数", 4);
                 Ui.Click(p, "buttonSaveAndExit");
-                Assert.Equal(new[] { "A1|4", "A2|2", "C|3" }, Values(file, "SELECT 建筑名称, 栋数 FROM 建筑表 ORDER BY 建筑名称"));
+                Assert.Equal(new[] { "A1|4", "A2|2", "C|3", "D'1|1" }, Values(file, "SELECT 建筑名称, 栋数 FROM 建筑表 ORDER BY 建筑名称"));
                 Assert.Equal(Values(file, "SELECT 分区名称, 楼层名称, 单元名称, 单元数, 面积, 分摊用 FROM 单元表 WHERE 建筑名称 = 'A1' ORDER BY 单元名称"),
                     Values(file, "SELECT 分区名称, 楼层名称, 单元名称, 单元数, 面积, 分摊用 FROM 单元表 WHERE 建筑名称 = 'A2' ORDER BY 单元名称"));
                 Assert.Equal(4, Ui.Read(file, "SELECT * FROM 楼层表 WHERE 建筑名称 = 'A2'").Rows.Count);

@@ -166,6 +166,16 @@ namespace MyBuildingStat.Tests
                 Assert.Equal(55.5, Ui.Read(file, "SELECT 面积 FROM 单元表 WHERE 单元名称 = '103'").Rows[0][0]);
                 Assert.Equal(1, Ui.Read(file, "SELECT * FROM 单元表 WHERE 单元名称 = '103'").Rows.Count);
                 Assert.DoesNotContain(Ui.Log, m => m.StartsWith("异常"));
+
+                // 工程文件的文件夹不在了：保存失败后临时工程重新打开，文件夹回来后再保存
+                Directory.Delete(Ui.Dir, true);
+                AddUnit(p, "105");
+                Ui.Click(main, "保存工程toolStripMenuItem");
+                Assert.Contains(Ui.Log, m => m.StartsWith("异常：System.IO.DirectoryNotFoundException"));
+                Assert.Equal(Cursors.Default, main.Cursor);
+                Directory.CreateDirectory(Ui.Dir);
+                Ui.Click(main, "保存工程toolStripMenuItem");
+                Assert.Contains("105", Units(file));
             });
         }
 
@@ -177,6 +187,11 @@ namespace MyBuildingStat.Tests
                 string file = TestData.Sample();
                 string copy = Ui.Temp("另存.yqp");
                 FormContainer main = Ui.Start(file);
+                // 另存到不在的文件夹：另存失败，仍编辑原来的工程
+                Ui.Answer(Ui.Pick(Ui.Temp("无此文件夹/另存.yqp")));
+                Ui.Click(main, "另存工程文件ToolStripMenuItem");
+                Assert.Equal(file, Db.FileProjectFullName);
+                Assert.Equal(Cursors.Default, main.Cursor);
                 AddUnit(main.formProject, "103");
                 Ui.Answer(Ui.Pick(copy));
                 Ui.Click(main, "另存工程文件ToolStripMenuItem");
@@ -218,6 +233,27 @@ namespace MyBuildingStat.Tests
                     Assert.Contains(how, Units(file));
                     Assert.False(Item(main, "保存工程toolStripMenuItem").Enabled);
                 }
+
+                // 保存失败时窗口不关，修改还在：工程文件的文件夹不在了；两栋建筑互换名称，写不进临时工程
+                Ui.Answer(Ui.Pick(file));
+                Ui.Click(main, "打开工程文件ToolStripMenuItem");
+                FormProject q = main.formProject;
+                AddUnit(q, "105");
+                Directory.Delete(Ui.Dir, true);
+                Ui.Click(q, "buttonSaveAndExit");
+                Assert.True(q.Visible);
+                Directory.CreateDirectory(Ui.Dir);
+                foreach (string[] rename in new[] { new[] { "A", "T" }, new[] { "B", "A" }, new[] { "T", "B" } })
+                {
+                    Prj.Select(q, "dataGridViewBuilding", "建筑名称", rename[0]);
+                    Prj.Type(q, "textBox当前建筑", rename[1]);
+                    Ui.Answer(Ui.Yes);
+                    Ui.Click(q, "button改名建筑");
+                }
+                Ui.Click(q, "buttonSaveAndExit");
+                Assert.True(q.Visible);
+                Assert.Equal(file, Db.FileProjectFullName);
+                Assert.False(File.Exists(file));
             });
         }
 
