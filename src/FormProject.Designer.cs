@@ -114,7 +114,7 @@ namespace MyBuildingStat
             this.splitContainer3 = new System.Windows.Forms.SplitContainer();
             this.panelLayer = new System.Windows.Forms.Panel();
             this.toolStripLayer = new System.Windows.Forms.ToolStrip();
-            this.toolStripSplitButton1 = new System.Windows.Forms.ToolStripSplitButton();
+            this.toolStripSplitButton分区分摊表 = new System.Windows.Forms.ToolStripSplitButton();
             this.分区分摊表ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.分区分摊表_打印预览ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.分区分摊表_打印ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -471,7 +471,7 @@ namespace MyBuildingStat
             this.dataGridViewBuilding.Size = new System.Drawing.Size(136, 260);
             this.dataGridViewBuilding.TabIndex = 8;
             this.dataGridViewBuilding.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridViewBuilding_DataError);
-            this.dataGridViewBuilding.CurrentCellChanged += new System.EventHandler(this.dataGridViewBuiding_CurrentCellChanged);
+            this.dataGridViewBuilding.CurrentCellChanged += new System.EventHandler(this.dataGridViewBuilding_CurrentCellChanged);
             // 
             // contextMenuStripBuilding
             // 
@@ -1173,25 +1173,25 @@ namespace MyBuildingStat
             // 
             this.toolStripLayer.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.toolStripLayer.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripSplitButton1});
+            this.toolStripSplitButton分区分摊表});
             this.toolStripLayer.Location = new System.Drawing.Point(0, 377);
             this.toolStripLayer.Name = "toolStripLayer";
             this.toolStripLayer.Size = new System.Drawing.Size(176, 25);
             this.toolStripLayer.TabIndex = 18;
             this.toolStripLayer.Text = "toolStripLayer";
             // 
-            // toolStripSplitButton1
+            // toolStripSplitButton分区分摊表
             // 
-            this.toolStripSplitButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.toolStripSplitButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripSplitButton分区分摊表.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripSplitButton分区分摊表.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.分区分摊表ToolStripMenuItem,
             this.详细分区分摊表ToolStripMenuItem});
-            this.toolStripSplitButton1.Image = ((System.Drawing.Image)(resources.GetObject("toolStripSplitButton1.Image")));
-            this.toolStripSplitButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripSplitButton1.Name = "toolStripSplitButton1";
-            this.toolStripSplitButton1.Size = new System.Drawing.Size(153, 22);
-            this.toolStripSplitButton1.Text = "输出当前《分区分摊表》";
-            this.toolStripSplitButton1.ButtonClick += new System.EventHandler(this.toolStripSplitButton1_ButtonClick);
+            this.toolStripSplitButton分区分摊表.Image = ((System.Drawing.Image)(resources.GetObject("toolStripSplitButton分区分摊表.Image")));
+            this.toolStripSplitButton分区分摊表.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripSplitButton分区分摊表.Name = "toolStripSplitButton分区分摊表";
+            this.toolStripSplitButton分区分摊表.Size = new System.Drawing.Size(153, 22);
+            this.toolStripSplitButton分区分摊表.Text = "输出当前《分区分摊表》";
+            this.toolStripSplitButton分区分摊表.ButtonClick += new System.EventHandler(this.toolStripSplitButton分区分摊表_ButtonClick);
             // 
             // 分区分摊表ToolStripMenuItem
             // 

@@ -142,7 +142,7 @@ namespace MyBuildingStat
 		private System.Windows.Forms.ToolStripMenuItem 总工程分建筑汇总表_输出到ExcelToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem 总工程分建筑汇总表_输出csv文件ToolStripMenuItem;
 		private System.Windows.Forms.ToolStrip toolStripLayer;
-		private System.Windows.Forms.ToolStripSplitButton toolStripSplitButton1;
+		private System.Windows.Forms.ToolStripSplitButton toolStripSplitButton分区分摊表;
 		private System.Windows.Forms.ToolStripMenuItem 分区分摊表ToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem 分区分摊表_打印预览ToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem 分区分摊表_打印ToolStripMenuItem;

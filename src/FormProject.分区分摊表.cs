@@ -296,7 +296,7 @@ namespace MyBuildingStat
         /// <summary>
         /// The split button's main face runs print preview.
         /// </summary>
-        private void toolStripSplitButton1_ButtonClick(object sender, EventArgs e)
+        private void toolStripSplitButton分区分摊表_ButtonClick(object sender, EventArgs e)
         {
             分区分摊表_打印预览ToolStripMenuItem_Click(sender, e);
         }

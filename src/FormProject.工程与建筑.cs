@@ -656,7 +656,7 @@ namespace MyBuildingStat
 
 
         //左上角选择建筑，变化，备选下面的分区等，自动刷新
-        private void dataGridViewBuiding_CurrentCellChanged(object sender, EventArgs e) {
+        private void dataGridViewBuilding_CurrentCellChanged(object sender, EventArgs e) {
             //获取当前建筑
             if ((this.dataGridViewBuilding.RowCount > 0) && (this.dataGridViewBuilding.CurrentRow != null)) {
                 // While rows are being removed, Mono moves the current cell to a row whose value is not there yet (null); it reads as "".
@@ -761,7 +761,7 @@ namespace MyBuildingStat
 
                     // Called directly to refilter the grids below and pick up the building now
                     // current after the deletion.
-                    dataGridViewBuiding_CurrentCellChanged(new Object(), new EventArgs());
+                    dataGridViewBuilding_CurrentCellChanged(new Object(), new EventArgs());
 
                 }
 

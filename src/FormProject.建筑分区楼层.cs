@@ -9,8 +9,8 @@ namespace MyBuildingStat
 	{
 		/// <summary>
 		/// Doubles single quotes so a name can sit inside a quoted DataView filter literal. For
-		/// example, A'1 becomes A''1. Null is returned as null, and string.Concat then treats it as
-		/// an empty literal.
+		/// example, A'1 becomes A''1. Null is returned as null, and string concatenation then treats it
+		/// as an empty literal.
 		/// </summary>
 		private static string EscapeFilterValue(string value)
 		{
@@ -21,67 +21,67 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewBuilding.CurrentRow != null)
 			{
-				string text = this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["建筑名称"].Value.ToString();
-				string text2 = this.textBox当前建筑.Text;
-				if (text2.Trim() == "")
+				string oldBuildingName = this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["建筑名称"].Value.ToString();
+				string newBuildingName = this.textBox当前建筑.Text;
+				if (newBuildingName.Trim() == "")
 				{
 					MessageBox.Show("[新[建筑名称]不能为空！", "提示");
 				}
 				else
 				{
-					bool flag = true;
-					int num = 0;
+					bool isUnique = true;
+					int rowIndex = 0;
 					// Names are compared case-insensitively through ToUpper, so "a1" and "A1"
 					// clash. The current row is included in the scan, which means a rename that
 					// only changes letter case is also reported as a duplicate. Rows marked
 					// Deleted are ignored, so a deleted row's name can be reused.
-					while (num < this.dsProject.Tables["建筑表"].Rows.Count && flag)
+					while (rowIndex < this.dsProject.Tables["建筑表"].Rows.Count && isUnique)
 					{
-						if (this.dsProject.Tables["建筑表"].Rows[num].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["建筑表"].Rows[num]["建筑名称"]).ToUpper() == text2.ToUpper())
+						if (this.dsProject.Tables["建筑表"].Rows[rowIndex].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["建筑表"].Rows[rowIndex]["建筑名称"]).ToUpper() == newBuildingName.ToUpper())
 						{
-							flag = false;
+							isUnique = false;
 						}
-						num++;
+						rowIndex++;
 					}
-					if (!flag)
+					if (!isUnique)
 					{
 						MessageBox.Show("[建筑名称]必须是唯一的！请更正。\n请先在[当前建筑]文本框中写好新建筑名称。", "提示");
 					}
-					else if (Pub.IsWarningYesNo("确定将建筑【" + text + "】改名为【" + text2 + "】?"))
+					else if (Pub.IsWarningYesNo("确定将建筑【" + oldBuildingName + "】改名为【" + newBuildingName + "】?"))
 					{
-						this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["建筑名称"].Value = text2;
+						this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["建筑名称"].Value = newBuildingName;
 						this.bindingSourceBuilding.EndEdit();
 						// Child rows are linked to the building only by its name text, so every
 						// 分区表 row with the old name must be rewritten. Otherwise it would drop out
 						// of every filtered grid.
 						for (int i = 0; i < this.dsProject.Tables["分区表"].Rows.Count; i++)
 						{
-							if (this.dsProject.Tables["分区表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[i]["建筑名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["分区表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[i]["建筑名称"]).ToUpper() == oldBuildingName.ToUpper())
 							{
-								this.dsProject.Tables["分区表"].Rows[i]["建筑名称"] = text2;
+								this.dsProject.Tables["分区表"].Rows[i]["建筑名称"] = newBuildingName;
 							}
 						}
 						this.bindingSourceSection.EndEdit();
 						for (int i = 0; i < this.dsProject.Tables["楼层表"].Rows.Count; i++)
 						{
-							if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == oldBuildingName.ToUpper())
 							{
-								this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"] = text2;
+								this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"] = newBuildingName;
 							}
 						}
 						this.bindingSourceLayer.EndEdit();
 						for (int i = 0; i < this.dsProject.Tables["单元表"].Rows.Count; i++)
 						{
-							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == oldBuildingName.ToUpper())
 							{
-								this.dsProject.Tables["单元表"].Rows[i]["建筑名称"] = text2;
+								this.dsProject.Tables["单元表"].Rows[i]["建筑名称"] = newBuildingName;
 							}
 						}
 						this.bindingSourceCell.EndEdit();
 						// Re-runs the selection handler so the child grid filters pick up the new
 						// building name. Without this, the filters would still point at the old
 						// name and show nothing.
-						this.dataGridViewBuiding_CurrentCellChanged(new object(), new EventArgs());
+						this.dataGridViewBuilding_CurrentCellChanged(new object(), new EventArgs());
 					}
 				}
 			}
@@ -92,37 +92,37 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewBuilding.CurrentRow != null)
 			{
-				string text = this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["建筑名称"].Value.ToString();
-				string text2 = this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["栋数"].Value.ToString();
-				string text3 = this.textBox当前建筑.Text;
-				if (text3.Trim() == "")
+				string oldBuildingName = this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["建筑名称"].Value.ToString();
+				string oldBuildingCount = this.dataGridViewBuilding.Rows[this.dataGridViewBuilding.CurrentRow.Index].Cells["栋数"].Value.ToString();
+				string newBuildingName = this.textBox当前建筑.Text;
+				if (newBuildingName.Trim() == "")
 				{
 					MessageBox.Show("新[建筑名称]不能为空！", "提示");
 				}
 				else
 				{
-					bool flag = true;
-					int num = 0;
-					while (num < this.dsProject.Tables["建筑表"].Rows.Count && flag)
+					bool isUnique = true;
+					int rowIndex = 0;
+					while (rowIndex < this.dsProject.Tables["建筑表"].Rows.Count && isUnique)
 					{
-						if (this.dsProject.Tables["建筑表"].Rows[num].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["建筑表"].Rows[num]["建筑名称"]).ToUpper() == text3.ToUpper())
+						if (this.dsProject.Tables["建筑表"].Rows[rowIndex].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["建筑表"].Rows[rowIndex]["建筑名称"]).ToUpper() == newBuildingName.ToUpper())
 						{
-							flag = false;
+							isUnique = false;
 						}
-						num++;
+						rowIndex++;
 					}
-					if (!flag)
+					if (!isUnique)
 					{
 						MessageBox.Show("[建筑名称]必须是唯一的！请更正。\n请先在[当前建筑]文本框中写好新建筑名称。", "提示");
 					}
-					else if (Pub.IsWarningYesNo("确定将建筑【" + text + "】复制一份为【" + text3 + "】?"))
+					else if (Pub.IsWarningYesNo("确定将建筑【" + oldBuildingName + "】复制一份为【" + newBuildingName + "】?"))
 					{
 						// The new building takes the name from the text box and the 栋数 of the
 						// selected row. No other building column is copied.
-						DataRow dataRow = this.dsProject.Tables["建筑表"].NewRow();
-						dataRow["建筑名称"] = text3;
-						dataRow["栋数"] = Pub.GetValForceStrTo(text2);
-						this.dsProject.Tables["建筑表"].Rows.Add(dataRow);
+						DataRow newBuildingRow = this.dsProject.Tables["建筑表"].NewRow();
+						newBuildingRow["建筑名称"] = newBuildingName;
+						newBuildingRow["栋数"] = Pub.GetValForceStrTo(oldBuildingCount);
+						this.dsProject.Tables["建筑表"].Rows.Add(newBuildingRow);
 						this.bindingSourceBuilding.EndEdit();
 						// The count is taken before any copy is added, so the loop never visits
 						// the rows it appends. New rows carry the new name and would not match
@@ -130,52 +130,52 @@ namespace MyBuildingStat
 						int rowCount = this.dsProject.Tables["分区表"].Rows.Count;
 						for (int i = 0; i < rowCount; i++)
 						{
-							if (this.dsProject.Tables["分区表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[i]["建筑名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["分区表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[i]["建筑名称"]).ToUpper() == oldBuildingName.ToUpper())
 							{
-								DataRow dataRow2 = this.dsProject.Tables["分区表"].NewRow();
-								dataRow2["建筑名称"] = text3;
+								DataRow newSectionRow = this.dsProject.Tables["分区表"].NewRow();
+								newSectionRow["建筑名称"] = newBuildingName;
 								// Starts at index 1 because column 0 is taken to be 建筑名称, which is
 								// already set to the new name. Every later column is copied as is.
 								for (int j = 1; j < this.dsProject.Tables["分区表"].Columns.Count; j++)
 								{
-									dataRow2[j] = this.dsProject.Tables["分区表"].Rows[i][j];
+									newSectionRow[j] = this.dsProject.Tables["分区表"].Rows[i][j];
 								}
-								this.dsProject.Tables["分区表"].Rows.Add(dataRow2);
+								this.dsProject.Tables["分区表"].Rows.Add(newSectionRow);
 							}
 						}
 						this.bindingSourceSection.EndEdit();
 						rowCount = this.dsProject.Tables["楼层表"].Rows.Count;
 						for (int i = 0; i < rowCount; i++)
 						{
-							if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == oldBuildingName.ToUpper())
 							{
-								DataRow dataRow3 = this.dsProject.Tables["楼层表"].NewRow();
-								dataRow3["建筑名称"] = text3;
+								DataRow newLayerRow = this.dsProject.Tables["楼层表"].NewRow();
+								newLayerRow["建筑名称"] = newBuildingName;
 								// Starts at 1 on the assumption that column 0 is 建筑名称. Section and
 								// floor names are kept, so the whole subtree is duplicated under
 								// the new building.
 								for (int j = 1; j < this.dsProject.Tables["楼层表"].Columns.Count; j++)
 								{
-									dataRow3[j] = this.dsProject.Tables["楼层表"].Rows[i][j];
+									newLayerRow[j] = this.dsProject.Tables["楼层表"].Rows[i][j];
 								}
-								this.dsProject.Tables["楼层表"].Rows.Add(dataRow3);
+								this.dsProject.Tables["楼层表"].Rows.Add(newLayerRow);
 							}
 						}
 						this.bindingSourceLayer.EndEdit();
 						rowCount = this.dsProject.Tables["单元表"].Rows.Count;
 						for (int i = 0; i < rowCount; i++)
 						{
-							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == oldBuildingName.ToUpper())
 							{
-								DataRow dataRow4 = this.dsProject.Tables["单元表"].NewRow();
-								dataRow4["建筑名称"] = text3;
+								DataRow newCellRow = this.dsProject.Tables["单元表"].NewRow();
+								newCellRow["建筑名称"] = newBuildingName;
 								// Same column-0 assumption as above. Units keep their section and
 								// floor names and only the building changes.
 								for (int j = 1; j < this.dsProject.Tables["单元表"].Columns.Count; j++)
 								{
-									dataRow4[j] = this.dsProject.Tables["单元表"].Rows[i][j];
+									newCellRow[j] = this.dsProject.Tables["单元表"].Rows[i][j];
 								}
-								this.dsProject.Tables["单元表"].Rows.Add(dataRow4);
+								this.dsProject.Tables["单元表"].Rows.Add(newCellRow);
 							}
 						}
 						this.bindingSourceCell.EndEdit();
@@ -253,14 +253,7 @@ namespace MyBuildingStat
 			// between the quote and "and"; the filter parser accepts this because the quote ends
 			// the literal. A null curBuilding here yields an empty literal, which matches no named
 			// rows.
-			this.bindingSourceLayer.Filter = string.Concat(new string[]
-			{
-				"建筑名称='",
-				EscapeFilterValue(this.curBuilding),
-				"'and 分区名称='",
-				EscapeFilterValue(this.curSection),
-				"'"
-			});
+			this.bindingSourceLayer.Filter = "建筑名称='" + EscapeFilterValue(this.curBuilding) + "'and 分区名称='" + EscapeFilterValue(this.curSection) + "'";
 			// The filter has just changed, so the floor grid's current row is read again. curLayer
 			// then belongs to the newly filtered list, and is empty if that list is empty.
 			if (this.dataGridViewLayer.RowCount > 0 && this.dataGridViewLayer.CurrentRow != null)
@@ -274,16 +267,7 @@ namespace MyBuildingStat
 			this.textBox当前楼层.Text = this.curLayer;
 			// The unit grid depends on all three current names, so it must be rebuilt whenever the
 			// section or floor changes.
-			this.bindingSourceCell.Filter = string.Concat(new string[]
-			{
-				"建筑名称='",
-				EscapeFilterValue(this.curBuilding),
-				"' and 分区名称='",
-				EscapeFilterValue(this.curSection),
-				"' and 楼层名称='",
-				EscapeFilterValue(this.curLayer),
-				"'"
-			});
+			this.bindingSourceCell.Filter = "建筑名称='" + EscapeFilterValue(this.curBuilding) + "' and 分区名称='" + EscapeFilterValue(this.curSection) + "' and 楼层名称='" + EscapeFilterValue(this.curLayer) + "'";
 		}
 
 		private void button新增分区_Click(object sender, EventArgs e)
@@ -292,29 +276,29 @@ namespace MyBuildingStat
 			// grid.
 			if (this.curBuilding.Trim() != "" && this.textBox当前分区.Text.Trim() != "")
 			{
-				bool flag = true;
-				int num = 0;
-				while (num < this.dsProject.Tables["分区表"].Rows.Count && flag)
+				bool isUnique = true;
+				int rowIndex = 0;
+				while (rowIndex < this.dsProject.Tables["分区表"].Rows.Count && isUnique)
 				{
 					// Uniqueness is checked only within the current building, so the same section
 					// name can exist under different buildings.
-					if (this.dsProject.Tables["分区表"].Rows[num].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[num]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["分区表"].Rows[num]["分区名称"]).ToUpper() == this.textBox当前分区.Text.ToUpper())
+					if (this.dsProject.Tables["分区表"].Rows[rowIndex].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[rowIndex]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["分区表"].Rows[rowIndex]["分区名称"]).ToUpper() == this.textBox当前分区.Text.ToUpper())
 					{
-						flag = false;
+						isUnique = false;
 					}
-					num++;
+					rowIndex++;
 				}
-				if (flag)
+				if (isUnique)
 				{
-					DataRow dataRow = this.dsProject.Tables["分区表"].NewRow();
-					dataRow["建筑名称"] = this.curBuilding;
-					dataRow["分区名称"] = this.textBox当前分区.Text;
+					DataRow newSectionRow = this.dsProject.Tables["分区表"].NewRow();
+					newSectionRow["建筑名称"] = this.curBuilding;
+					newSectionRow["分区名称"] = this.textBox当前分区.Text;
 					// Defaults for a new section are a count of 1, not shared, and counted toward
 					// floor-area ratio.
-					dataRow["区数"] = 1;
-					dataRow["分摊用"] = false;
-					dataRow["容积率属性"] = "计入容积率";
-					this.dsProject.Tables["分区表"].Rows.Add(dataRow);
+					newSectionRow["区数"] = 1;
+					newSectionRow["分摊用"] = false;
+					newSectionRow["容积率属性"] = "计入容积率";
+					this.dsProject.Tables["分区表"].Rows.Add(newSectionRow);
 					this.bindingSourceSection.EndEdit();
 					return;
 				}
@@ -331,8 +315,8 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewSection.CurrentRow != null)
 			{
-				string text = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
-				if (Pub.IsWarningYesNo("确定删除此分区【" + text + "】？此分区下所有项目将被删除。"))
+				string sectionName = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
+				if (Pub.IsWarningYesNo("确定删除此分区【" + sectionName + "】？此分区下所有项目将被删除。"))
 				{
 					// The section row is removed first. Its floors and units are then found by
 					// building name plus the saved section name, so the name is captured before
@@ -341,7 +325,7 @@ namespace MyBuildingStat
 					this.bindingSourceSection.EndEdit();
 					for (int i = 0; i < this.dsProject.Tables["楼层表"].Rows.Count; i++)
 					{
-						if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[i]["分区名称"]).ToUpper() == text.ToUpper())
+						if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[i]["分区名称"]).ToUpper() == sectionName.ToUpper())
 						{
 							// On a row added since the last AcceptChanges, Delete removes it from
 							// Rows, so later rows shift down one index. On any other row it only
@@ -354,7 +338,7 @@ namespace MyBuildingStat
 					this.bindingSourceLayer.EndEdit();
 					for (int i = 0; i < this.dsProject.Tables["单元表"].Rows.Count; i++)
 					{
-						if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == text.ToUpper())
+						if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == sectionName.ToUpper())
 						{
 							// Same re-read as the 楼层表 loop. Rows can drop out of Rows or stay in
 							// place as Deleted, depending on their state.
@@ -374,47 +358,47 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewSection.CurrentRow != null)
 			{
-				string text = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
-				string text2 = this.textBox当前分区.Text;
-				if (text2.Trim() == "")
+				string oldSectionName = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
+				string newSectionName = this.textBox当前分区.Text;
+				if (newSectionName.Trim() == "")
 				{
 					MessageBox.Show("新[分区名称]不能为空！", "提示");
 				}
 				else
 				{
-					bool flag = true;
-					int num = 0;
-					while (num < this.dsProject.Tables["分区表"].Rows.Count && flag)
+					bool isUnique = true;
+					int rowIndex = 0;
+					while (rowIndex < this.dsProject.Tables["分区表"].Rows.Count && isUnique)
 					{
-						if (this.dsProject.Tables["分区表"].Rows[num].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[num]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["分区表"].Rows[num]["分区名称"]).ToUpper() == text2.ToUpper())
+						if (this.dsProject.Tables["分区表"].Rows[rowIndex].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[rowIndex]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["分区表"].Rows[rowIndex]["分区名称"]).ToUpper() == newSectionName.ToUpper())
 						{
-							flag = false;
+							isUnique = false;
 						}
-						num++;
+						rowIndex++;
 					}
-					if (!flag)
+					if (!isUnique)
 					{
 						MessageBox.Show("[分区名称]必须是唯一的！请更正。\n请先在[当前分区]文本框中写好新分区名称。", "提示");
 					}
-					else if (Pub.IsWarningYesNo("确定将分区【" + text + "】改名为【" + text2 + "】?"))
+					else if (Pub.IsWarningYesNo("确定将分区【" + oldSectionName + "】改名为【" + newSectionName + "】?"))
 					{
 						// Only names matching under the current building are changed, so
 						// same-named sections in other buildings keep their children.
-						this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value = text2;
+						this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value = newSectionName;
 						this.bindingSourceSection.EndEdit();
 						for (int i = 0; i < this.dsProject.Tables["楼层表"].Rows.Count; i++)
 						{
-							if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[i]["分区名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[i]["分区名称"]).ToUpper() == oldSectionName.ToUpper())
 							{
-								this.dsProject.Tables["楼层表"].Rows[i]["分区名称"] = text2;
+								this.dsProject.Tables["楼层表"].Rows[i]["分区名称"] = newSectionName;
 							}
 						}
 						this.bindingSourceLayer.EndEdit();
 						for (int i = 0; i < this.dsProject.Tables["单元表"].Rows.Count; i++)
 						{
-							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == oldSectionName.ToUpper())
 							{
-								this.dsProject.Tables["单元表"].Rows[i]["分区名称"] = text2;
+								this.dsProject.Tables["单元表"].Rows[i]["分区名称"] = newSectionName;
 							}
 						}
 						this.bindingSourceCell.EndEdit();
@@ -430,80 +414,80 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewSection.CurrentRow != null)
 			{
-				string text = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
-				string text2 = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["区数"].Value.ToString();
+				string oldSectionName = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分区名称"].Value.ToString();
+				string oldSectionCount = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["区数"].Value.ToString();
 				// A direct cast is used here, so the 分摊用 cell is expected to hold a bool and not
 				// DBNull.
-				bool flag = (bool)this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分摊用"].Value;
-				string text3 = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["容积率属性"].Value.ToString();
-				string text4 = this.textBox当前分区.Text;
-				if (text4.Trim() == "")
+				bool oldSectionIsApportion = (bool)this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["分摊用"].Value;
+				string oldSectionRatioAttr = this.dataGridViewSection.Rows[this.dataGridViewSection.CurrentRow.Index].Cells["容积率属性"].Value.ToString();
+				string newSectionName = this.textBox当前分区.Text;
+				if (newSectionName.Trim() == "")
 				{
 					MessageBox.Show("新[分区名称]不能为空！", "提示");
 				}
 				else
 				{
-					bool flag2 = true;
-					int num = 0;
-					while (num < this.dsProject.Tables["分区表"].Rows.Count && flag2)
+					bool isUnique = true;
+					int rowIndex = 0;
+					while (rowIndex < this.dsProject.Tables["分区表"].Rows.Count && isUnique)
 					{
-						if (this.dsProject.Tables["分区表"].Rows[num].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[num]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["分区表"].Rows[num]["分区名称"]).ToUpper() == text4.ToUpper())
+						if (this.dsProject.Tables["分区表"].Rows[rowIndex].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["分区表"].Rows[rowIndex]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["分区表"].Rows[rowIndex]["分区名称"]).ToUpper() == newSectionName.ToUpper())
 						{
-							flag2 = false;
+							isUnique = false;
 						}
-						num++;
+						rowIndex++;
 					}
-					if (!flag2)
+					if (!isUnique)
 					{
 						MessageBox.Show("[分区名称]必须是唯一的！请更正。\n请先在[当前分区]文本框中写好新分区名称。", "提示");
 					}
-					else if (Pub.IsWarningYesNo("确定将分区【" + text + "】复制一份为【" + text4 + "】?"))
+					else if (Pub.IsWarningYesNo("确定将分区【" + oldSectionName + "】复制一份为【" + newSectionName + "】?"))
 					{
 						// The copy stays in the current building and takes its 区数, 分摊用 and 容积率属性
 						// from the selected row.
-						DataRow dataRow = this.dsProject.Tables["分区表"].NewRow();
-						dataRow["建筑名称"] = this.curBuilding;
-						dataRow["分区名称"] = text4;
-						dataRow["区数"] = Pub.GetValForceStrTo(text2);
-						dataRow["分摊用"] = flag;
-						dataRow["容积率属性"] = text3;
-						this.dsProject.Tables["分区表"].Rows.Add(dataRow);
+						DataRow newSectionRow = this.dsProject.Tables["分区表"].NewRow();
+						newSectionRow["建筑名称"] = this.curBuilding;
+						newSectionRow["分区名称"] = newSectionName;
+						newSectionRow["区数"] = Pub.GetValForceStrTo(oldSectionCount);
+						newSectionRow["分摊用"] = oldSectionIsApportion;
+						newSectionRow["容积率属性"] = oldSectionRatioAttr;
+						this.dsProject.Tables["分区表"].Rows.Add(newSectionRow);
 						this.bindingSourceSection.EndEdit();
 						// Captured before copying so the appended floor rows are not scanned
 						// again.
 						int rowCount = this.dsProject.Tables["楼层表"].Rows.Count;
 						for (int i = 0; i < rowCount; i++)
 						{
-							if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[i]["分区名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["楼层表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[i]["分区名称"]).ToUpper() == oldSectionName.ToUpper())
 							{
-								DataRow dataRow2 = this.dsProject.Tables["楼层表"].NewRow();
-								dataRow2["建筑名称"] = this.curBuilding;
-								dataRow2["分区名称"] = text4;
+								DataRow newLayerRow = this.dsProject.Tables["楼层表"].NewRow();
+								newLayerRow["建筑名称"] = this.curBuilding;
+								newLayerRow["分区名称"] = newSectionName;
 								// Starts at 2 because columns 0 and 1 are taken to be 建筑名称 and
 								// 分区名称, and both are set above.
 								for (int j = 2; j < this.dsProject.Tables["楼层表"].Columns.Count; j++)
 								{
-									dataRow2[j] = this.dsProject.Tables["楼层表"].Rows[i][j];
+									newLayerRow[j] = this.dsProject.Tables["楼层表"].Rows[i][j];
 								}
-								this.dsProject.Tables["楼层表"].Rows.Add(dataRow2);
+								this.dsProject.Tables["楼层表"].Rows.Add(newLayerRow);
 							}
 						}
 						this.bindingSourceLayer.EndEdit();
 						rowCount = this.dsProject.Tables["单元表"].Rows.Count;
 						for (int i = 0; i < rowCount; i++)
 						{
-							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == oldSectionName.ToUpper())
 							{
-								DataRow dataRow3 = this.dsProject.Tables["单元表"].NewRow();
-								dataRow3["建筑名称"] = this.curBuilding;
-								dataRow3["分区名称"] = text4;
+								DataRow newCellRow = this.dsProject.Tables["单元表"].NewRow();
+								newCellRow["建筑名称"] = this.curBuilding;
+								newCellRow["分区名称"] = newSectionName;
 								// Starts at 2 under the same layout assumption, with building and
 								// section set above.
 								for (int j = 2; j < this.dsProject.Tables["单元表"].Columns.Count; j++)
 								{
-									dataRow3[j] = this.dsProject.Tables["单元表"].Rows[i][j];
+									newCellRow[j] = this.dsProject.Tables["单元表"].Rows[i][j];
 								}
-								this.dsProject.Tables["单元表"].Rows.Add(dataRow3);
+								this.dsProject.Tables["单元表"].Rows.Add(newCellRow);
 							}
 						}
 						this.bindingSourceCell.EndEdit();
@@ -569,16 +553,7 @@ namespace MyBuildingStat
 				this.curLayer = "";
 			}
 			this.textBox当前楼层.Text = this.curLayer;
-			this.bindingSourceCell.Filter = string.Concat(new string[]
-			{
-				"建筑名称='",
-				EscapeFilterValue(this.curBuilding),
-				"' and 分区名称='",
-				EscapeFilterValue(this.curSection),
-				"' and 楼层名称='",
-				EscapeFilterValue(this.curLayer),
-				"'"
-			});
+			this.bindingSourceCell.Filter = "建筑名称='" + EscapeFilterValue(this.curBuilding) + "' and 分区名称='" + EscapeFilterValue(this.curSection) + "' and 楼层名称='" + EscapeFilterValue(this.curLayer) + "'";
 		}
 		
 
@@ -587,27 +562,27 @@ namespace MyBuildingStat
 			// A floor needs both a current building and a current section.
 			if (this.curBuilding.Trim() != "" && this.curSection.Trim() != "" && this.textBox当前楼层.Text.Trim() != "")
 			{
-				bool flag = true;
-				int num = 0;
-				while (num < this.dsProject.Tables["楼层表"].Rows.Count && flag)
+				bool isUnique = true;
+				int rowIndex = 0;
+				while (rowIndex < this.dsProject.Tables["楼层表"].Rows.Count && isUnique)
 				{
 					// Uniqueness is scoped to building plus section, compared case-insensitively.
-					if (this.dsProject.Tables["楼层表"].Rows[num].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[num]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[num]["分区名称"]).ToUpper() == this.curSection.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[num]["楼层名称"]).ToUpper() == this.textBox当前楼层.Text.ToUpper())
+					if (this.dsProject.Tables["楼层表"].Rows[rowIndex].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[rowIndex]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[rowIndex]["分区名称"]).ToUpper() == this.curSection.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[rowIndex]["楼层名称"]).ToUpper() == this.textBox当前楼层.Text.ToUpper())
 					{
-						flag = false;
+						isUnique = false;
 					}
-					num++;
+					rowIndex++;
 				}
-				if (flag)
+				if (isUnique)
 				{
-					DataRow dataRow = this.dsProject.Tables["楼层表"].NewRow();
-					dataRow["建筑名称"] = this.curBuilding;
-					dataRow["分区名称"] = this.curSection;
-					dataRow["楼层名称"] = this.textBox当前楼层.Text;
+					DataRow newLayerRow = this.dsProject.Tables["楼层表"].NewRow();
+					newLayerRow["建筑名称"] = this.curBuilding;
+					newLayerRow["分区名称"] = this.curSection;
+					newLayerRow["楼层名称"] = this.textBox当前楼层.Text;
 					// Defaults for a new floor are a layer count of 1 and not shared.
-					dataRow["层数"] = 1;
-					dataRow["分摊用"] = false;
-					this.dsProject.Tables["楼层表"].Rows.Add(dataRow);
+					newLayerRow["层数"] = 1;
+					newLayerRow["分摊用"] = false;
+					this.dsProject.Tables["楼层表"].Rows.Add(newLayerRow);
 					this.bindingSourceLayer.EndEdit();
 					return;
 				}
@@ -624,8 +599,8 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewLayer.CurrentRow != null)
 			{
-				string text = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
-				if (Pub.IsWarningYesNo("确定删除此楼层【" + text + "】？此楼层下所有项目将被删除。"))
+				string layerName = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
+				if (Pub.IsWarningYesNo("确定删除此楼层【" + layerName + "】？此楼层下所有项目将被删除。"))
 				{
 					// Removes the floor, then its units, matched by the current building, the
 					// current section and the captured floor name.
@@ -633,7 +608,7 @@ namespace MyBuildingStat
 					this.bindingSourceLayer.EndEdit();
 					for (int i = 0; i < this.dsProject.Tables["单元表"].Rows.Count; i++)
 					{
-						if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == this.curSection.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["楼层名称"]).ToUpper() == text.ToUpper())
+						if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == this.curSection.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["楼层名称"]).ToUpper() == layerName.ToUpper())
 						{
 							// Re-reads this index because Delete may have removed the row from
 							// Rows instead of only marking it.
@@ -654,41 +629,41 @@ namespace MyBuildingStat
 		{
 			if (this.dataGridViewLayer.CurrentRow != null)
 			{
-				string text = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
-				string text2 = this.textBox当前楼层.Text;
-				if (text2.Trim() == "")
+				string oldLayerName = this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value.ToString();
+				string newLayerName = this.textBox当前楼层.Text;
+				if (newLayerName.Trim() == "")
 				{
 					MessageBox.Show("[新[楼层名称]不能为空！", "提示");
 				}
 				else
 				{
-					bool flag = true;
-					int num = 0;
-					while (num < this.dsProject.Tables["楼层表"].Rows.Count && flag)
+					bool isUnique = true;
+					int rowIndex = 0;
+					while (rowIndex < this.dsProject.Tables["楼层表"].Rows.Count && isUnique)
 					{
 						// The current row is part of the scan, so renaming a floor to its own name
 						// in a different letter case is rejected.
-						if (this.dsProject.Tables["楼层表"].Rows[num].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[num]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[num]["分区名称"]).ToUpper() == this.curSection.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[num]["楼层名称"]).ToUpper() == text2.ToUpper())
+						if (this.dsProject.Tables["楼层表"].Rows[rowIndex].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["楼层表"].Rows[rowIndex]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[rowIndex]["分区名称"]).ToUpper() == this.curSection.ToUpper() && ((string)this.dsProject.Tables["楼层表"].Rows[rowIndex]["楼层名称"]).ToUpper() == newLayerName.ToUpper())
 						{
-							flag = false;
+							isUnique = false;
 						}
-						num++;
+						rowIndex++;
 					}
-					if (!flag)
+					if (!isUnique)
 					{
 						MessageBox.Show("[楼层名称]必须是唯一的！请更正。\n请先在[当前楼层]文本框中写好新楼层名称。", "提示");
 					}
-					else if (Pub.IsWarningYesNo("确定将楼层【" + text + "】改名为【" + text2 + "】?"))
+					else if (Pub.IsWarningYesNo("确定将楼层【" + oldLayerName + "】改名为【" + newLayerName + "】?"))
 					{
-						this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value = text2;
+						this.dataGridViewLayer.Rows[this.dataGridViewLayer.CurrentRow.Index].Cells["楼层名称"].Value = newLayerName;
 						this.bindingSourceLayer.EndEdit();
 						for (int i = 0; i < this.dsProject.Tables["单元表"].Rows.Count; i++)
 						{
 							// Unit rows are matched on all three names. A floor of the same name
 							// in another section is left untouched.
-							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == this.curSection.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["楼层名称"]).ToUpper() == text.ToUpper())
+							if (this.dsProject.Tables["单元表"].Rows[i].RowState != DataRowState.Deleted && ((string)this.dsProject.Tables["单元表"].Rows[i]["建筑名称"]).ToUpper() == this.curBuilding.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["分区名称"]).ToUpper() == this.curSection.ToUpper() && ((string)this.dsProject.Tables["单元表"].Rows[i]["楼层名称"]).ToUpper() == oldLayerName.ToUpper())
 							{
-								this.dsProject.Tables["单元表"].Rows[i]["楼层名称"] = text2;
+								this.dsProject.Tables["单元表"].Rows[i]["楼层名称"] = newLayerName;
 							}
 						}
 						this.bindingSourceCell.EndEdit();

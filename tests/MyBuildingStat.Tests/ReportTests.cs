@@ -208,7 +208,7 @@ namespace MyBuildingStat.Tests
         [Fact]
         public void 分区分摊表()
         {
-            List<string[]> csv = Report("分区分摊表", "toolStripSplitButton1", "甲设计院  分区面积分摊表", "A", "住宅", null, "660.00", "775.00", "258.33");
+            List<string[]> csv = Report("分区分摊表", "toolStripSplitButton分区分摊表", "甲设计院  分区面积分摊表", "A", "住宅", null, "660.00", "775.00", "258.33");
             List<string> rows = csv.Select(r => string.Join(",", r)).ToList();
             Assert.Contains("(本区小计),,(2区),,660.00,115.00,775.00,85.16%", rows);
             Assert.Contains(",101,2,12,80.00,13.94,93.94,85.16%", rows);
