@@ -44,7 +44,7 @@ namespace MyBuildingStat
                 drNew = dtC.NewRow();
                 drNew[0] = "分区名称: " + curBuilding + "/【" + curSection + "】";
                 // The Db.StrToMergeAGridRow marker in column 1 appears to flag the row as one that
-                // spans all columns, together with the Colspan merge set at line 143. Heading and
+                // spans all columns, together with the Colspan merge set on the body below. Heading and
                 // blank spacer rows carry it.
                 drNew[1] = Db.StrToMergeAGridRow;
                 dtC.Rows.Add(drNew);
@@ -86,8 +86,8 @@ namespace MyBuildingStat
                         if (((string)dsProject.Tables["楼层表"].Rows[i]["建筑名称"]).ToUpper() == curBuilding.ToUpper())
                         {
                             // Floor rows flagged 分摊用 are left out, so only non-shared floors get a
-                            // block in the report. The same flag check drops shared units at line
-                            // 107.
+                            // block in the report. The same flag check drops shared units
+                            // below.
                             if (((string)dsProject.Tables["楼层表"].Rows[i]["分区名称"]).ToUpper() == sSection.ToUpper() && !((bool)dsProject.Tables["楼层表"].Rows[i]["分摊用"]))
                             {
                                 sLayer = dsProject.Tables["楼层表"].Rows[i]["楼层名称"].ToString();
@@ -334,8 +334,8 @@ namespace MyBuildingStat
                 drNew[1] = Db.StrToMergeAGridRow;
                 dtC.Rows.Add(drNew);
 
-                // Floors are taken from dataGridViewLayer, not from the floor table used at line
-                // 61. The report therefore follows whatever floors that grid currently shows, in
+                // Floors are taken from dataGridViewLayer, not from the floor table used by
+                // GetApportionSectionBody. The report therefore follows whatever floors that grid currently shows, in
                 // its row order.
                 for (i = 0; i < dataGridViewLayer.Rows.Count; i++)
                 {

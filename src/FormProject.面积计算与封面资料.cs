@@ -101,8 +101,8 @@ namespace MyBuildingStat
                                     }
                                 }//处理楼层内每一个单元
                                 // The floor count multiplies the floor total. A floor of 130
-                                // entered with count 3 adds 390. With a section count of 2, line
-                                // 90 then adds 780.
+                                // entered with count 3 adds 390. With a section count of 2, the
+                                // section total then adds 780 to the shared area.
                                 gfaSectionItem = gfaSectionItem + gfaFloorItem * gFactorFloor;
                             }
                         }//处理分区内每一个楼层
@@ -313,7 +313,7 @@ namespace MyBuildingStat
                             }
                         }//处理分区内每一个楼层
 
-                        // This stops a division by zero on line 279. The whole calculation ends at
+                        // This stops a division by zero in the section rate. The whole calculation ends at
                         // the first section that fails, and earlier sections keep their new
                         // values.
                         if (gfaSectionThisItem <= 0)
@@ -325,7 +325,7 @@ namespace MyBuildingStat
                         // gives 0.1.
                         double coefSpitSectionItem = gfaSectionSpitItem / gfaSectionThisItem;
                         // Section totals are for one copy of the section. The section count is
-                        // applied only when the building total is raised on line 287.
+                        // applied only when the building total is raised below.
                         this.dsProject.Tables["分区表"].Rows[s]["区建筑面积"] = gfaSectionThisItem + gfaSectionSpitItem;
                         this.dsProject.Tables["分区表"].Rows[s]["区套内净面积"] = gfaSectionNetItem;
                         this.dsProject.Tables["分区表"].Rows[s]["区套内面积"] = gfaSectionThisItem;
@@ -333,8 +333,8 @@ namespace MyBuildingStat
                         this.dsProject.Tables["分区表"].Rows[s]["区分摊率"] = coefSpitSectionItem;
                         this.bindingSourceSection.EndEdit();
 
-                        // This adds the section-level shared area to the building total written on
-                        // line 151, multiplied by the section count. For example, 150 x 2 adds
+                        // This adds the section-level shared area to the building total written after
+                        // the first pass, multiplied by the section count. For example, 150 x 2 adds
                         // 300.
                         this.dsProject.Tables["建筑表"].Rows[rRet]["栋建筑面积"] = Pub.GetValForceStrTo(this.dsProject.Tables["建筑表"].Rows[rRet]["栋建筑面积"].ToString())
                             + gfaSectionSpitItem * gFactor;
@@ -435,15 +435,15 @@ namespace MyBuildingStat
                                 }//处理楼层内每一个单元
 
                                 // A floor whose non-shared units sum to 0 after the section share
-                                // stops the whole calculation here, before the division on line
-                                // 375.
+                                // stops the whole calculation here, before the division in the
+                                // floor rate.
                                 if (gfaFloorThisItem <= 0)
                                 {
                                     MessageBox.Show("楼层[" + strFloor + "]的套内单元面积之和必须大于0！", "提示");
                                     return false;
                                 }
                                 // For example, a floor pool of 40 over a section-adjusted base of
-                                // 400 gives 0.1. A unit of 105.6 then becomes 116.16 on line 398.
+                                // 400 gives 0.1. A unit of 105.6 then becomes 116.16 below.
                                 double coefSpitFloorItem = gfaFloorSpitItem / gfaFloorThisItem;
 
                                 // Floor figures are for a single floor. The floor count is applied
@@ -455,7 +455,7 @@ namespace MyBuildingStat
                                 this.dsProject.Tables["楼层表"].Rows[f]["层分摊率"] = coefSpitFloorItem;
                                 this.bindingSourceLayer.EndEdit();
 
-                                // Raises the section total first set on line 280 by this floor's
+                                // Raises the section total set above by this floor's
                                 // shared area times its floor count. This keeps the section total
                                 // equal to units plus both levels of sharing.
                                 this.dsProject.Tables["分区表"].Rows[s]["区建筑面积"] = Pub.GetValForceStrTo(this.dsProject.Tables["分区表"].Rows[s]["区建筑面积"].ToString())
