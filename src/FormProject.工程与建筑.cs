@@ -9,7 +9,7 @@ using System.Management;
 namespace MyBuildingStat
 {
     /// <summary>
-    /// 编辑临时临时工程文件
+    /// 编辑临时工程文件
     /// </summary>
     public partial class FormProject : Form
     {
